@@ -1,0 +1,6 @@
+namespace PYTHONFrameRateCalculator;
+/// <summary>
+/// Interaction logic for App.xaml
+/// </summary>
+public partial class App : System.Windows.Application {
+}
