@@ -120,7 +120,7 @@ namespace PYTHONFrameRateCalculator
             m_sensor_info[0].num_rois = 8;
             m_sensor_info[0].kernel_size = 8;
             m_sensor_info[0].kernels = 80;
-            m_sensor_info[0].native_rot_mode = (uint)SensorRotMode.NROT;
+            m_sensor_info[0].native_rot_mode = (int)RotMode.NROT;
             m_sensor_info[0].clk_mhz = 72;
             m_sensor_info[0].clk_mhz_ss2 = 71.362;
             m_sensor_info[0].xsm_delay_mux0_char = 0;
@@ -156,7 +156,7 @@ namespace PYTHONFrameRateCalculator
             m_sensor_info[1].num_rois = 8;
             m_sensor_info[1].kernel_size = 8;
             m_sensor_info[1].kernels = 100;
-            m_sensor_info[1].native_rot_mode = (uint)SensorRotMode.NROT;
+            m_sensor_info[1].native_rot_mode = (int)RotMode.NROT;
             m_sensor_info[1].clk_mhz = 72;
             m_sensor_info[1].clk_mhz_ss2 = 71.362;
             m_sensor_info[1].xsm_delay_mux0_char = 0;
@@ -190,7 +190,7 @@ namespace PYTHONFrameRateCalculator
             m_sensor_info[2].num_rois = 8;
             m_sensor_info[2].kernel_size = 8;
             m_sensor_info[2].kernels = 160;
-            m_sensor_info[2].native_rot_mode = (uint)SensorRotMode.NROT;
+            m_sensor_info[2].native_rot_mode = (int)RotMode.NROT;
             m_sensor_info[2].clk_mhz = 72;
             m_sensor_info[2].clk_mhz_ss2 = 71.362;
             m_sensor_info[2].xsm_delay_mux0_char = 0;
@@ -224,7 +224,7 @@ namespace PYTHONFrameRateCalculator
             m_sensor_info[3].num_rois = 16;      // [2012-12-10] changed from 8 to 16
             m_sensor_info[3].kernel_size = 16;   // [2012-12-10] changed from 8 to 16
             m_sensor_info[3].kernels = 120;
-            m_sensor_info[3].native_rot_mode = (uint)SensorRotMode.ZROT;
+            m_sensor_info[3].native_rot_mode = (int)RotMode.ZROT;
             m_sensor_info[3].clk_mhz = 72;
             m_sensor_info[3].clk_mhz_ss2 = 71.362;
             m_sensor_info[3].xsm_delay_mux0_char = 78;
@@ -258,7 +258,7 @@ namespace PYTHONFrameRateCalculator
             m_sensor_info[4].num_rois = 16;
             m_sensor_info[4].kernel_size = 16;
             m_sensor_info[4].kernels = 162;
-            m_sensor_info[4].native_rot_mode = (uint)SensorRotMode.ZROT;
+            m_sensor_info[4].native_rot_mode = (int)RotMode.ZROT;
             m_sensor_info[4].clk_mhz = 72;
             m_sensor_info[4].clk_mhz_ss2 = 71.362;
             m_sensor_info[4].xsm_delay_mux0_char = 78;
@@ -292,7 +292,7 @@ namespace PYTHONFrameRateCalculator
             m_sensor_info[5].num_rois = 32;
             m_sensor_info[5].kernel_size = 64;
             m_sensor_info[5].kernels = 60;
-            m_sensor_info[5].native_rot_mode = (uint)SensorRotMode.ZROT;
+            m_sensor_info[5].native_rot_mode = (int)RotMode.ZROT;
             m_sensor_info[5].clk_mhz = 72;      // [2013-02-26] these results were calculated with 72Mhz clocking at 15FPS/3840X2160 and 150.04FPS/1920X1080.
             m_sensor_info[5].clk_mhz_ss2 = 69.93;
             m_sensor_info[5].xsm_delay_mux0_char = 8;
@@ -326,7 +326,7 @@ namespace PYTHONFrameRateCalculator
             m_sensor_info[6].num_rois = 32;
             m_sensor_info[6].kernel_size = 64;
             m_sensor_info[6].kernels = 64;
-            m_sensor_info[6].native_rot_mode = (uint)SensorRotMode.ZROT;
+            m_sensor_info[6].native_rot_mode = (int)RotMode.ZROT;
             m_sensor_info[6].clk_mhz = 72;      // [2013-02-26] these results were calculated with 72Mhz clocking at 12.5FPS/4096X2304 and 12.5FPS/4096X2048.
             m_sensor_info[6].clk_mhz_ss2 = 69.93;
             m_sensor_info[6].xsm_delay_mux0_char = 8;
@@ -360,7 +360,7 @@ namespace PYTHONFrameRateCalculator
             m_sensor_info[7].num_rois = 0;  // [2012-12-10] Changed to 0
             m_sensor_info[7].kernel_size = 64;
             m_sensor_info[7].kernels = 64;
-            m_sensor_info[7].native_rot_mode = (uint)SensorRotMode.ZROT;        // [2013-04-01] Changed to ZROT
+            m_sensor_info[7].native_rot_mode = (int)RotMode.ZROT;        // [2013-04-01] Changed to ZROT
             m_sensor_info[7].clk_mhz = 72;
             m_sensor_info[7].clk_mhz_ss2 = 69.93;
             m_sensor_info[7].xsm_delay_mux0_char = 8;
@@ -397,7 +397,7 @@ namespace PYTHONFrameRateCalculator
             // the 5120 width.
             m_sensor_info[8].kernel_size = 64;      // [2013-04-01] NOTE: kernel size will skip every other kernel (64-64x64 or 80-64x80)
             m_sensor_info[8].kernels = 80;      // [2013-04-01] Changed from 64 to 80. NOTE: kernel size will skip every other kernel (64-64x64 or 80-64x80)
-            m_sensor_info[8].native_rot_mode = (uint)SensorRotMode.ZROT;
+            m_sensor_info[8].native_rot_mode = (int)RotMode.ZROT;
             m_sensor_info[8].clk_mhz = 72;
             m_sensor_info[8].clk_mhz_ss2 = 69.93;
             m_sensor_info[8].xsm_delay_mux0_char = 8;
@@ -433,7 +433,7 @@ namespace PYTHONFrameRateCalculator
             m_sensor_info[9].num_rois = 4;
             m_sensor_info[9].kernel_size = 2;
             m_sensor_info[9].kernels = 404;
-            m_sensor_info[9].native_rot_mode = (uint)SensorRotMode.NROT;
+            m_sensor_info[9].native_rot_mode = (int)RotMode.NROT;
             m_sensor_info[9].clk_mhz = 68;
             m_sensor_info[9].clk_mhz_ss2 = 66.67;
             m_sensor_info[9].xsm_delay_mux0_char = 0;

@@ -403,6 +403,102 @@ namespace PYTHONFrameRateCalculator
         }
 
         /// <summary>
+        /// Shared check of the timing boxes that Calculate parses straight from their text. An
+        /// empty, non-integer, negative or too large value turns the box red and skips the
+        /// calculation; a valid one clears the red and recalculates.
+        /// </summary>
+        private void CheckTimingBox(TextBox box, int max)
+        {
+            if (m_skip_handler)
+            {
+                return;
+            }
+
+            int val;
+
+            // make certain someone didnt blow away the string
+            BrushConverter bc = new BrushConverter();
+            if (box.Text == "")
+            {
+                box.Background = Brushes.Red;
+                m_tb_program_info.Background = Brushes.Red;
+                m_tb_program_info.Text = "empty string";
+                return;
+            }
+
+            // check if text represents a legal number
+            try
+            {
+                val = int.Parse(box.Text);
+            }
+            catch
+            {
+                box.Background = Brushes.Red;
+                m_tb_program_info.Background = Brushes.Red;
+                m_tb_program_info.Text = "cannot parse text to integer";
+                return;
+            }
+
+            // make certain it is within range
+            if (val < 0 || val > max)
+            {
+                box.Background = Brushes.Red;
+                m_tb_program_info.Background = Brushes.Red;
+                m_tb_program_info.Text = "Value must be 0 -> " + max.ToString();
+                return;
+            }
+
+            box.Background = Brushes.Cyan;
+            m_tb_program_info.Background = (Brush)bc.ConvertFrom(m_info_normal_color);
+            m_tb_program_info.Text = "";
+
+            Calculate();
+        }
+
+        // The maxima are those the tooltips give. FOT frame clocks and ROT clocks have none, as
+        // the sensor table's own values pass the tooltips' 255 and 50; dummy lines and dummy start
+        // name none.
+        private void OnDummyLines(object sender, TextChangedEventArgs e)
+        {
+            CheckTimingBox(m_tb_dummy_lines, Int32.MaxValue);
+        }
+
+        private void OnDummyStart(object sender, TextChangedEventArgs e)
+        {
+            CheckTimingBox(m_tb_dummy_start, Int32.MaxValue);
+        }
+
+        private void OnFotClks(object sender, TextChangedEventArgs e)
+        {
+            CheckTimingBox(m_tb_fot_clks, Int32.MaxValue);
+        }
+
+        private void OnFotIntClks(object sender, TextChangedEventArgs e)
+        {
+            CheckTimingBox(m_tb_fot_int_clks, 25);
+        }
+
+        private void OnFotDuration(object sender, TextChangedEventArgs e)
+        {
+            CheckTimingBox(m_tb_fot_duration, 13);
+        }
+
+        private void OnRotClks(object sender, TextChangedEventArgs e)
+        {
+            CheckTimingBox(m_tb_rot_clks, Int32.MaxValue);
+        }
+
+        private void OnRefLines(object sender, TextChangedEventArgs e)
+        {
+            CheckTimingBox(m_tb_ref_lines, 32);
+        }
+
+        private void OnXlag(object sender, TextChangedEventArgs e)
+        {
+            CheckTimingBox(m_tb_xlag, 1);
+        }
+
+        /// <summary>
         /// Call back invoked when the states of the radio buttons which
         /// describe NROT vs. ZROT are changed.
         /// </summary>
@@ -414,7 +510,7 @@ namespace PYTHONFrameRateCalculator
             // determine if chip is a P1300 and chip mode is ZROT; only
             // mux0 is supported.
             //
-            if (DetermineSensorFamily(m_sensor_model) == ChipFamily.P1300)
+            if (DetermineSensorFamily(m_sensor_model) == SensorFamilyType.P1300_FAMILY)
             {
                 if (m_rb_zrot.IsChecked == true)
                 {
@@ -435,7 +531,7 @@ namespace PYTHONFrameRateCalculator
             //
             // determine if P1300 supports NROT on the current configuration
             //
-            if (DetermineSensorFamily(m_sensor_model) == ChipFamily.P1300)
+            if (DetermineSensorFamily(m_sensor_model) == SensorFamilyType.P1300_FAMILY)
             {
                 if (m_rb_nrot.IsChecked == true)
                 {
@@ -506,7 +602,7 @@ namespace PYTHONFrameRateCalculator
                             //
                             // special case for P1300 sensor family.
                             //
-                            if (DetermineSensorFamily(m_sensor_model) == ChipFamily.P1300)
+                            if (DetermineSensorFamily(m_sensor_model) == SensorFamilyType.P1300_FAMILY)
                             {
                                 m_tb_rot_clks.Text = m_sensor_info[(int)m_sensor_model].rot_clks_mux0_zrot.ToString();
                             }

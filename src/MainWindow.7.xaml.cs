@@ -5,7 +5,6 @@ using System.Windows.Controls;
 using System.Windows.Media;
 
 
-using PYTHON_FILE_READER_WRITER;
 
 namespace PYTHONFrameRateCalculator
 {
@@ -206,7 +205,7 @@ namespace PYTHONFrameRateCalculator
 
         BrushConverter converter = new System.Windows.Media.BrushConverter();
 
-        if (DetermineSensorFamily(m_sensor_model) == PYTHON_FILE_READER_WRITER.SensorFamilyType.SENSOR_FAMILY_PYTHON_P1300)
+        if (DetermineSensorFamily(m_sensor_model) == SensorFamilyType.P1300_FAMILY)
         {
             if ((bool)m_rb_zrot.IsChecked)
             {
@@ -225,7 +224,7 @@ namespace PYTHONFrameRateCalculator
                 }
             }
         }
-        if (DetermineSensorFamily(m_sensor_model) == PYTHON_FILE_READER_WRITER.SensorFamilyType.SENSOR_FAMILY_PYTHON_P1300)
+        if (DetermineSensorFamily(m_sensor_model) == SensorFamilyType.P1300_FAMILY)
         {
             if ((bool)m_rb_nrot.IsChecked)
             {

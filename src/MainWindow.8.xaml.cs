@@ -8,27 +8,42 @@ namespace PYTHONFrameRateCalculator
     /// </summary>
     public partial class MainWindow : Window
     {
-        private PythonSensorType m_sensor_model;
-        private bool m_use_demo_kit_clk;
-        private RotMode m_rot_mode;
-        private uint m_rois_enabled;
-        private int m_mux_mode;
-        private int m_black_lines;
-        private int m_mult_timer_setting;
-        private int m_exposure_setting;
-        private int m_fr_length_setting;
-        public DebugDisplay m_debug_window;
-        private ROIInfoType[] m_roi_config_info;
-
         /// <summary>
-        /// Copies every setting into the application settings and saves them when the window
-        /// closes. m_roi_config_info must hold at least 32 entries. A shorter array throws on the
-        /// first missing index, and then nothing is saved, because Save() only runs after all the
-        /// assignments.
+        /// Saves the settings when the window closes, then closes the debug window.
         /// </summary>
         private void OnClose(object sender, EventArgs e)
         {
+            SaveSettings();
 
+            // The debug window is closed here so it does not stay open after the main window goes
+            // away.
+            m_debug_window.Close();
+        }
+
+        /// <summary>
+        /// Options > Set Current Values to Defaults: the current values become the start-up
+        /// values.
+        /// </summary>
+        private void OnOptionsSetToDefaults(object sender, RoutedEventArgs e)
+        {
+            SaveSettings();
+        }
+
+        /// <summary>
+        /// File > Exit closes the window, which saves the settings through OnClose.
+        /// </summary>
+        private void OnFileExit(object sender, RoutedEventArgs e)
+        {
+            Close();
+        }
+
+        /// <summary>
+        /// Copies every setting into the application settings and saves them. m_roi_config_info
+        /// must hold at least 32 entries. A shorter array throws on the first missing index, and
+        /// then nothing is saved, because Save() only runs after all the assignments.
+        /// </summary>
+        private void SaveSettings()
+        {
             // Enums are stored as their int values, so settings written earlier only read back to
             // the same choice while the enum members keep their numeric values. The same holds for
             // SensorModel and RotMode below.
@@ -241,10 +256,6 @@ namespace PYTHONFrameRateCalculator
             // Save() runs before the debug window is closed. If closing that window throws, for
             // example because m_debug_window is null, the settings are already on disk.
             Properties.Settings.Default.Save();
-
-            // The debug window is closed here so it does not stay open after the main window goes
-            // away.
-            m_debug_window.Close();
         }
         /// <summary>
         /// Maps a sensor model to its family. Every model not listed in a case falls into
@@ -257,7 +268,7 @@ namespace PYTHONFrameRateCalculator
             switch (sensor)
             {
                 // The 300, 0500 and 1300 models share P1300_FAMILY.
-                case PythonSensorType.SENSOR_PYTHON_300:
+                case PythonSensorType.SENSOR_PYTHON_0300:
                 case PythonSensorType.SENSOR_PYTHON_0500:
                 case PythonSensorType.SENSOR_PYTHON_1300:
                     retval = SensorFamilyType.P1300_FAMILY;

@@ -271,7 +271,7 @@ namespace PYTHONFrameRateCalculator
             }
 
             // Discrete wave-table sensors cannot use mux mode 2.
-            if (DetermineSensorFamily(m_sensor_model) == SensorWaveTableFamily.SENSOR_WAVE_TYPE_DISCRETE)
+            if (DetermineSensorFamily(m_sensor_model) == SensorFamilyType.P1300_FAMILY)
             {
                 m_rb_mux2.IsEnabled = false;
             }

@@ -425,16 +425,13 @@ namespace PYTHONFrameRateCalculator
 		}
 
 		/// <summary>
-		/// Writes the current setup as "KEY value" lines to a file the user picks. The file is
-		/// written only if the dialog is confirmed.
+		/// Asks for a file and writes the current setup to it. Nothing is written if the dialog is
+		/// cancelled.
 		/// </summary>
 		private void OnExportINI(object sender, RoutedEventArgs e)
 		{
 			string fname;
-			StreamWriter stream;
-			string output_string;
 			int i;
-			int num_rois;
 			string location;
 
 			// The start folder for the dialog is an INI folder found from where the program is
@@ -466,6 +463,20 @@ namespace PYTHONFrameRateCalculator
 			} else {
 				return;
 			}
+
+			WriteINI (fname);
+		}
+
+		/// <summary>
+		/// Writes the current setup as "KEY value" lines to fname. Save Configuration and Export
+		/// Settings to defaults.txt both write through here.
+		/// </summary>
+		private void WriteINI (string fname)
+		{
+			StreamWriter stream;
+			string output_string;
+			int i;
+			int num_rois;
 
 			// CreateText overwrites an existing file and writes UTF-8 text.
 			stream = File.CreateText (fname);
@@ -531,8 +542,8 @@ namespace PYTHONFrameRateCalculator
 			stream.WriteLine (output_string);
 
 
-			// Any mode other than NO_TURN is written as ZROT.
-			if (m_rot_mode == ROT_MODE.NO_TURN) {
+			// Any mode other than NROT is written as ZROT.
+			if (m_rot_mode == RotMode.NROT) {
 				output_string = "ROT_MODE NROT";
 			} else {
 				output_string = "ROT_MODE ZROT";
@@ -563,6 +574,15 @@ namespace PYTHONFrameRateCalculator
 			stream.Close ();
 
 			m_tb_program_info.Text = "Setup successfully written to INI file";
+		}
+
+		/// <summary>
+		/// Writes the current setup in the Save Configuration format to defaults.txt in the
+		/// program's own folder.
+		/// </summary>
+		private void OnOptionsExportToDefaults(object sender, RoutedEventArgs e)
+		{
+			WriteINI (Path.Combine (Path.GetDirectoryName (Assembly.GetEntryAssembly ().Location), "defaults.txt"));
 		}
 	}
 }
