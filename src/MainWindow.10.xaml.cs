@@ -66,37 +66,28 @@ namespace PYTHONFrameRateCalculator
         }
 
         /// <summary>
-        /// Picks one of four per-model XSM delay values by m_mux_mode and then refreshes the
-        /// display and the calculation. A mux mode outside 0 to 3 matches no case, so m_black_lines
-        /// keeps its previous value, which is then shown and used in the recalculation.
+        /// Picks one of four per-model XSM delay values by m_mux_mode, writes it into the XSM delay
+        /// box and then refreshes the calculation. A mux mode outside 0 to 3 matches no case, so
+        /// the box keeps its previous value.
         /// </summary>
         private void RestoreXsmDefault(object sender, RoutedEventArgs e)
         {
             switch (m_mux_mode)
             {
                 case 0:
-                    // The value read here is written into m_black_lines and then shown in the
-                    // black lines text box, the same field and box that RestoreBlackLinesDefault
-                    // uses.
-                    m_black_lines = m_sensor_info[(int)m_sensor_model].xsm_delay_mux0_char;
-                    m_black_lines = m_sensor_info[(int)m_sensor_model].xsm_delay_mux0_char;
+                    m_tb_xsm_delay.Text = m_sensor_info[(int)m_sensor_model].xsm_delay_mux0_char.ToString();
                     break;
                 case 1:
-                    m_black_lines = m_sensor_info[(int)m_sensor_model].xsm_delay_mux1_char;
-                    m_black_lines = m_sensor_info[(int)m_sensor_model].xsm_delay_mux1_char;
+                    m_tb_xsm_delay.Text = m_sensor_info[(int)m_sensor_model].xsm_delay_mux1_char.ToString();
                     break;
                 case 2:
-                    m_black_lines = m_sensor_info[(int)m_sensor_model].xsm_delay_mux2_char;
-                    m_black_lines = m_sensor_info[(int)m_sensor_model].xsm_delay_mux2_char;
+                    m_tb_xsm_delay.Text = m_sensor_info[(int)m_sensor_model].xsm_delay_mux2_char.ToString();
                     break;
                 case 3:
-                    m_black_lines = m_sensor_info[(int)m_sensor_model].xsm_delay_mux3_char;
-                    m_black_lines = m_sensor_info[(int)m_sensor_model].xsm_delay_mux3_char;
+                    m_tb_xsm_delay.Text = m_sensor_info[(int)m_sensor_model].xsm_delay_mux3_char.ToString();
                     break;
             }
 
-            // This runs for every mux mode, including one that matched no case above.
-            m_tb_black_lines.Text = m_black_lines.ToString();
             Calculate();
         }
 

@@ -50,11 +50,11 @@ namespace PYTHONFrameRateCalculator
                         case 2:
                             m_rb_mux0.IsChecked = false;
                             m_rb_mux1.IsChecked = false;
-                            // Mode 2 is not offered on this family. The warning shown here leaves
-                            // m_mux_mode at 2 while button 3 is checked.
+                            // Mode 2 is not offered on this family, so after the warning
+                            // m_mux_mode follows button 3, which is checked instead.
                             Console.Beep(500, 500);
                             MessageBox.Show("Mux Mode 2 not available with P1300 family");
-                            m_mux_mode = 2;
+                            m_mux_mode = 3;
                             m_rb_mux3.IsChecked = true;
                             break;
                         case 3:
@@ -150,10 +150,11 @@ namespace PYTHONFrameRateCalculator
                             break;
                     }
                     break;
-                // The 480 has only one bank, so mux0 is forced regardless of m_mux_mode.
+                // The 480 has only one bank, so mux0 is forced and m_mux_mode follows it.
                 case MainWindow.PythonSensorType.SENSOR_PYTHON_480:
                     m_tbl_mux0.Text = "1 Bank";
                     m_rb_mux0.IsChecked = true;
+                    m_mux_mode = 0;
                     m_tbl_mux1.Text = "NA";
                     m_rb_mux1.IsChecked = false;
                     m_rb_mux1.IsEnabled = false;

@@ -21,6 +21,7 @@ namespace PYTHONFrameRateCalculator
             String insert;
             double ns_timer;
             String ns_timer_string;
+            int? xsm_delay = null;
 
             // The INI folder sits beside "bin". "...\App\bin\Release\x.exe" becomes "...\App\INI",
             // cut at the last "bin". A path without "bin" gets "\INI" appended to the executable's
@@ -141,7 +142,13 @@ namespace PYTHONFrameRateCalculator
                 else if (insert.Contains("MULT_TIMER"))
                 {
                     insert = insert.Remove(0, 11);
-                    m_tb_mult_timer_setting.Text = insert;
+                    m_mult_timer_setting = Int32.Parse(insert);
+                }
+                else if (insert.Contains("MUX_MODE"))
+                {
+                    // Read before SetUpMuxGUI below, which checks the matching button.
+                    insert = insert.Remove(0, 9);
+                    m_mux_mode = Int32.Parse(insert);
                 }
                 else if (insert.Contains("ROIS_ENABLED_BITFIELD"))
                 {
@@ -161,7 +168,7 @@ namespace PYTHONFrameRateCalculator
                 else if (insert.Contains("XSM_DELAY"))
                 {
                     insert = insert.Remove(0, 10);
-                    Int32 val = Int32.Parse(insert);
+                    xsm_delay = Int32.Parse(insert);
                 }
                 else if (insert.Contains("ROT_MODE"))
                 {
@@ -218,8 +225,10 @@ namespace PYTHONFrameRateCalculator
             m_tb_kernel_size.Text = m_sensor_info[(int)m_sensor_model].kernel_size.ToString();
             m_tb_fot_int_clks.Text = m_sensor_info[(int)m_sensor_model].fot_int_clks.ToString();
 
-            // The rotation mode read from the file is replaced here by the sensor's native mode.
-            m_rot_mode = (MainWindow.RotMode)m_sensor_info[(int)m_sensor_model].native_rot_mode;
+            // A ZROT-native sensor is locked to ZROT; a sensor that offers both modes keeps the
+            // mode read from the file.
+            if (m_sensor_info[(int)m_sensor_model].native_rot_mode == (int)RotMode.ZROT)
+                m_rot_mode = RotMode.ZROT;
 
             m_num_sensor_rois = m_sensor_info[(int)m_sensor_model].num_rois;
             m_tb_num_rois.Text = m_num_sensor_rois.ToString();
@@ -335,6 +344,12 @@ namespace PYTHONFrameRateCalculator
                         m_tb_xsm_delay.Text = m_sensor_info[(int)m_sensor_model].xsm_delay_mux3_char.ToString();
                         break;
                 }
+            }
+
+            // The XSM delay read from the file replaces the sensor table's value written above.
+            if (xsm_delay != null)
+            {
+                m_tb_xsm_delay.Text = xsm_delay.ToString();
             }
 
             m_tb_master_clk_freq.Text = m_master_clk_freq_mhz.ToString("F3");

@@ -527,6 +527,8 @@ namespace PYTHONFrameRateCalculator
 			stream.WriteLine (output_string);
 
 			output_string = "MUX_MODE " + m_mux_mode.ToString ();
+			stream.WriteLine (output_string);
+
 			output_string = "MULT_TIMER " + m_tb_mult_timer_setting.Text;
 			stream.WriteLine (output_string);
 
