@@ -223,6 +223,7 @@ namespace PYTHONFrameRateCalculator
             m_tb_sensor_pixels.Text = m_sensor_info[(int)m_sensor_model].width.ToString();
             m_tb_sensor_lines.Text = m_sensor_info[(int)m_sensor_model].height.ToString();
             m_tb_kernel_size.Text = m_sensor_info[(int)m_sensor_model].kernel_size.ToString();
+            m_tb_kernels.Text = m_sensor_info[(int)m_sensor_model].kernels.ToString();
             m_tb_fot_int_clks.Text = m_sensor_info[(int)m_sensor_model].fot_int_clks.ToString();
 
             // A ZROT-native sensor is locked to ZROT; a sensor that offers both modes keeps the
