@@ -862,7 +862,9 @@ namespace PYTHONFrameRateCalculator
                         {
                             case 0:
                                 {
-                                    m_tb_rot_clks.Text = m_sensor_info[(int)m_sensor_model].rot_clks_mux0_demo.ToString();
+                                    // The 1300 family in ZROT has its own mux 0 ROT clocks, as OnRotMode loads them.
+                                    m_tb_rot_clks.Text = (DetermineSensorFamily(m_sensor_model) == SensorFamilyType.P1300_FAMILY ?
+                                        m_sensor_info[(int)m_sensor_model].rot_clks_mux0_zrot : m_sensor_info[(int)m_sensor_model].rot_clks_mux0_demo).ToString();
                                     m_tb_fot_duration.Text = m_sensor_info[(int)m_sensor_model].fot_duration_mux0.ToString();
                                     m_tb_xsm_delay.Text = m_sensor_info[(int)m_sensor_model].xsm_delay_mux0_char.ToString();
                                     break;

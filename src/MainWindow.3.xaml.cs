@@ -147,7 +147,9 @@ namespace PYTHONFrameRateCalculator
                     switch (m_mux_mode)
                     {
                         case 0:
-                            m_tb_rot_clks.Text = m_sensor_info[(int)m_sensor_model].rot_clks_mux0_demo.ToString();
+                            // The 1300 family in ZROT has its own mux 0 ROT clocks, as OnRotMode loads them.
+                            m_tb_rot_clks.Text = (DetermineSensorFamily(m_sensor_model) == SensorFamilyType.P1300_FAMILY ?
+                                m_sensor_info[(int)m_sensor_model].rot_clks_mux0_zrot : m_sensor_info[(int)m_sensor_model].rot_clks_mux0_demo).ToString();
                             m_tb_fot_duration.Text = m_sensor_info[(int)m_sensor_model].fot_duration_mux0.ToString();
                             m_tb_xsm_delay.Text = m_sensor_info[(int)m_sensor_model].xsm_delay_mux0_char.ToString();
                             break;
@@ -191,6 +193,7 @@ namespace PYTHONFrameRateCalculator
             // Reduces to 1000 / f_MHz. For example, 72 MHz gives 1/(72e6) s = 13.889 ns.
             m_master_clk_period_ns = (1.0 / (m_master_clk_freq_mhz * 1e6)) * 1e9;
             m_tb_master_timing_period.Text = m_master_clk_period_ns.ToString("F3");
+            ShowTimerPeriods();
 
             // This is canvas units per sensor pixel, for example 400 / 1280 = 0.3125. sel equals
             // the new m_sensor_model here.
@@ -255,11 +258,10 @@ namespace PYTHONFrameRateCalculator
             // Same conversion as on sensor change: 1000 / f_MHz ns.
             m_master_clk_period_ns = (1.0 / (m_master_clk_freq_mhz * 1e6)) * 1e9;
             m_tb_master_timing_period.Text = m_master_clk_period_ns.ToString("F3");
+            ShowTimerPeriods();
 
             m_skip_handler = false;
 
-            // Dependent values such as the mult timer period are not recomputed here; Calculate
-            // works from the updated master period.
             Calculate();
         }
 
@@ -723,6 +725,17 @@ namespace PYTHONFrameRateCalculator
             // compute and output multi timer period
             //
             m_mult_timer_setting = val;
+            ShowTimerPeriods();
+
+            Calculate();
+        }
+
+        /// <summary>
+        /// Shows the mult timer period and the exposure time, which follow from the master clock
+        /// period, the mult timer and the exposure setting, wherever one of those changes.
+        /// </summary>
+        private void ShowTimerPeriods()
+        {
             // The period is master clock period times the setting, e.g. 13.889 ns × 1000 = 13889
             // ns, shown as "13.89uS".
             m_mult_timer_period_ns = m_master_clk_period_ns * m_mult_timer_setting;
@@ -746,7 +759,24 @@ namespace PYTHONFrameRateCalculator
             }
             m_tb_mult_timer_period.Text = str;
 
-            Calculate();
+            // Exposure is mult timer period times setting, converted ns to µs. For example, 13889
+            // ns × 100 / 1e3 = 1388.9 µs, shown as "1.389mS".
+            m_exposure_time_us = (m_mult_timer_period_ns * m_exposure_setting) / 1e3;
+            if (m_exposure_time_us > 1e6) // use S
+            {
+                temp = m_exposure_time_us / 1e6;
+                str = temp.ToString("F3") + "S";
+            }
+            else if (m_exposure_time_us > 1e3) // use mS
+            {
+                temp = m_exposure_time_us / 1e3;
+                str = temp.ToString("F3") + "mS";
+            }
+            else
+            {
+                str = m_exposure_time_us.ToString("F3") + "uS";
+            }
+            m_tb_exposure_time.Text = str;
         }
 
         /// <summary>
@@ -838,31 +868,12 @@ namespace PYTHONFrameRateCalculator
             // compute and output exposure time
             //
             m_exposure_setting = val;
-            // Exposure is mult timer period times setting, converted ns to µs. For example, 13889
-            // ns × 100 / 1e3 = 1388.9 µs, shown as "1.389mS".
-            m_exposure_time_us = (m_mult_timer_period_ns * m_exposure_setting) / 1e3;
-            string str;
-            double temp;
             // The flag stops the slider move from feeding back into OnExposureSlider, which would
             // rewrite this text box.
             m_skip_handler = true;
             m_sldr_exposure.Value = m_exposure_setting;
-            if (m_exposure_time_us > 1e6) // use S
-            {
-                temp = m_exposure_time_us / 1e6;
-                str = temp.ToString("F3") + "S";
-            }
-            else if (m_exposure_time_us > 1e3) // use mS
-            {
-                temp = m_exposure_time_us / 1e3;
-                str = temp.ToString("F3") + "mS";
-            }
-            else
-            {
-                str = m_exposure_time_us.ToString("F3") + "uS";
-            }
-            m_tb_exposure_time.Text = str;
             m_skip_handler = false;
+            ShowTimerPeriods();
 
             Calculate();
         }

@@ -206,13 +206,12 @@ namespace PYTHONFrameRateCalculator
                 return;
 
             start = Int32.Parse(val);
-            // A start outside 0..255 is rejected before the sensor's own kernel limit is checked.
-            if ((start < 0) ||
-                (start > 255))
+            // A negative start is rejected before the sensor's own kernel limit is checked.
+            if (start < 0)
             {
                 m_tb_xstart_kernel.Background = Brushes.Red;
                 m_tb_program_info.Background = Brushes.Red;
-                m_tb_program_info.Text = "Value must be: (0 <= xs <= 255)";
+                m_tb_program_info.Text = "Value must be: (0 <= xs)";
                 return;
             }
             else
@@ -225,12 +224,11 @@ namespace PYTHONFrameRateCalculator
             // X end is re-read and rechecked here because an earlier rejected edit may have left
             // it out of range.
             xend = Int32.Parse(m_tb_xend_kernel.Text);
-            if ((xend < 0) ||
-                (xend > 255))
+            if (xend < 0)
             {
                 m_tb_xend_kernel.Background = Brushes.Red;
                 m_tb_program_info.Background = Brushes.Red;
-                m_tb_program_info.Text = "Value must be: (0 <= xe <= 255)";
+                m_tb_program_info.Text = "Value must be: (0 <= xe)";
                 return;
             }
             else
@@ -342,12 +340,11 @@ namespace PYTHONFrameRateCalculator
                 return;
 
             end = Int32.Parse(val);
-            if ((end < 0) ||
-                (end > 255))
+            if (end < 0)
             {
                 m_tb_xend_kernel.Background = Brushes.Red;
                 m_tb_program_info.Background = Brushes.Red;
-                m_tb_program_info.Text = "Value must be: (0 <= xe <= 255)";
+                m_tb_program_info.Text = "Value must be: (0 <= xe)";
                 return;
             }
             else
@@ -358,12 +355,11 @@ namespace PYTHONFrameRateCalculator
             }
 
             xstart = Int32.Parse(m_tb_xstart_kernel.Text);
-            if ((xstart < 0) ||
-                (xstart > 255))
+            if (xstart < 0)
             {
                 m_tb_xstart_kernel.Background = Brushes.Red;
                 m_tb_program_info.Background = Brushes.Red;
-                m_tb_program_info.Text = "Value must be: (0 <= xs <= 255)";
+                m_tb_program_info.Text = "Value must be: (0 <= xs)";
                 return;
             }
             else

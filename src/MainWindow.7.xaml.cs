@@ -273,7 +273,9 @@ namespace PYTHONFrameRateCalculator
                 switch (m_mux_mode)
                 {
                     case 0:
-                        m_tb_rot_clks.Text = m_sensor_info[(int)m_sensor_model].rot_clks_mux0_demo.ToString();
+                        // The 1300 family in ZROT has its own mux 0 ROT clocks, as OnRotMode loads them.
+                        m_tb_rot_clks.Text = (DetermineSensorFamily(m_sensor_model) == SensorFamilyType.P1300_FAMILY ?
+                            m_sensor_info[(int)m_sensor_model].rot_clks_mux0_zrot : m_sensor_info[(int)m_sensor_model].rot_clks_mux0_demo).ToString();
                         m_tb_fot_duration.Text = m_sensor_info[(int)m_sensor_model].fot_duration_mux0.ToString();
                         m_tb_xsm_delay.Text = m_sensor_info[(int)m_sensor_model].xsm_delay_mux0_char.ToString();
                         break;
@@ -403,15 +405,13 @@ namespace PYTHONFrameRateCalculator
         fot_total_clocks = (int)((fot_frame_clocks + 1) * Math.Pow(2.0, fot_duration) + 4 + (fot_int_clocks + 1) * Math.Pow(2.0, fot_duration) + 1);
         m_debug_window.m_tb_FOT_plus_FOT_int_clks.Text = fot_total_clocks.ToString();
 
-        // xsm_delay / 2 is integer division, so the +0.5 never rounds up; an odd delay is rounded
-        // down to even, e.g. 7 becomes 6 and 8 stays 8.
-        xsm_delay = (int)((xsm_delay / 2) + 0.5) * 2;
+        // An odd delay is rounded up to even, e.g. 7 becomes 8 and 8 stays 8.
+        xsm_delay = (int)((xsm_delay / 2.0) + 0.5) * 2;
         m_debug_window.m_tb_xsm_delay_clks.Text = xsm_delay.ToString();
 
-        // rot_clks / 2 is also integer division, so an odd rot_clks rounds down to even (9 gives
-        // 8). An even rot_clks is bumped by 2 (8 gives 10), so the result is never equal to an
-        // even input.
-        rot_clks_even = (int)((double)(rot_clks / 2) + 0.5) * 2;
+        // An odd rot_clks rounds up to even (9 gives 10). An even rot_clks is bumped by 2 (8 gives
+        // 10), so the result is never equal to an even input.
+        rot_clks_even = (int)((double)(rot_clks / 2.0) + 0.5) * 2;
         if (rot_clks == rot_clks_even)
             rot_clks_even += 2;
         m_debug_window.m_tb_rot_even_clks.Text = rot_clks_even.ToString();
@@ -451,6 +451,7 @@ namespace PYTHONFrameRateCalculator
         if (0 == num_rois_enabled)
         {
             m_tb_run_mode.Text = "";
+            m_tb_readout_clks.Text = "";
             m_tb_frame_rate.Text = "";
             return;
         }
@@ -506,9 +507,11 @@ namespace PYTHONFrameRateCalculator
                             fot_total_clocks +
                             (int)(x_lag) * (rot_clks_even + 2) - readout_lost_left;
             m_debug_window.m_tb_readout_clks.Text = readout_clocks.ToString();
+            m_tb_readout_clks.Text = readout_clocks.ToString();
 
-            m_tb_image_width.Text = m_tb_roi_pixels.Text;
-            m_tb_image_height.Text = m_tb_roi_lines.Text;
+            // The image is the one enabled ROI, which need not be the ROI being configured.
+            m_tb_image_width.Text = (maxYDivider * m_sensor_info[(int)m_sensor_model].kernel_size).ToString();
+            m_tb_image_height.Text = total_lines.ToString();
         }
 
         if (num_rois_enabled >1)
@@ -576,6 +579,7 @@ namespace PYTHONFrameRateCalculator
 
             m_debug_window.m_tb_line_readout.Text = line_readout.ToString();
             m_debug_window.m_tb_readout_clks.Text = readout_clocks.ToString();
+            m_tb_readout_clks.Text = readout_clocks.ToString();
 
             uint first_one = 0;
             bool varies_width = false;

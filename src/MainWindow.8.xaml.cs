@@ -253,6 +253,7 @@ namespace PYTHONFrameRateCalculator
             // RoiEnable is stored as a uint, to match m_rois_enabled, so the setting's type has to
             // stay unsigned.
             Properties.Settings.Default.RoiEnable = m_rois_enabled;
+            Properties.Settings.Default.RoiBeingConfigured = m_roi_being_configured;
             // Save() runs before the debug window is closed. If closing that window throws, for
             // example because m_debug_window is null, the settings are already on disk.
             Properties.Settings.Default.Save();

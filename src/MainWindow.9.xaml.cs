@@ -19,9 +19,8 @@ namespace PYTHONFrameRateCalculator
             int lineno = 1;
             bool done = false;
             String insert;
-            double ns_timer;
-            String ns_timer_string;
             int? xsm_delay = null;
+            String unrecognized = "";
 
             // The INI folder sits beside "bin". "...\App\bin\Release\x.exe" becomes "...\App\INI",
             // cut at the last "bin". A path without "bin" gets "\INI" appended to the executable's
@@ -208,10 +207,10 @@ namespace PYTHONFrameRateCalculator
                 }
                 else
                 {
-                    // Unknown lines are reported with their line number and then skipped, and
-                    // reading continues.
+                    // Unknown lines are reported with their line number after the import, and
+                    // skipped while reading continues.
                     System.Console.Beep(500, 200);
-                    m_tb_program_info.Text += String.Format("Unrecognized symbol ({0})on line {1}", insert, lineno);
+                    unrecognized += String.Format("Unrecognized symbol ({0})on line {1}", insert, lineno);
                 }
                 lineno++;
             }
@@ -255,8 +254,9 @@ namespace PYTHONFrameRateCalculator
             m_tb_fot_clks.Text = m_sensor_info[(int)m_sensor_model].fot_clks_demo.ToString();
             m_tb_ref_lines.Text = m_sensor_info[(int)m_sensor_model].reference_lines_demo.ToString(); ;
 
-            // For a ZROT sensor both radio buttons are locked, so the user cannot switch to NROT.
-            if (m_rot_mode == RotMode.ZROT)
+            // For a ZROT-native sensor both radio buttons are locked, so the user cannot switch to
+            // NROT.
+            if (m_sensor_info[(int)m_sensor_model].native_rot_mode == (int)RotMode.ZROT)
             {
                 m_rb_nrot.IsChecked = false;
                 m_rb_nrot.IsEnabled = false;
@@ -278,16 +278,6 @@ namespace PYTHONFrameRateCalculator
                     m_rb_nrot.IsChecked = false;
                     m_rb_zrot.IsChecked = true;
                 }
-            }
-
-            // Discrete wave-table sensors cannot use mux mode 2.
-            if (DetermineSensorFamily(m_sensor_model) == SensorFamilyType.P1300_FAMILY)
-            {
-                m_rb_mux2.IsEnabled = false;
-            }
-            else
-            {
-                m_rb_mux2.IsEnabled = true;
             }
 
             if (m_rot_mode == RotMode.NROT)                         // NROT Mode
@@ -325,7 +315,9 @@ namespace PYTHONFrameRateCalculator
                 switch (m_mux_mode)
                 {
                     case 0:
-                        m_tb_rot_clks.Text = m_sensor_info[(int)m_sensor_model].rot_clks_mux0_demo.ToString();
+                        // The 1300 family in ZROT has its own mux 0 ROT clocks, as OnRotMode loads them.
+                        m_tb_rot_clks.Text = (DetermineSensorFamily(m_sensor_model) == SensorFamilyType.P1300_FAMILY ?
+                            m_sensor_info[(int)m_sensor_model].rot_clks_mux0_zrot : m_sensor_info[(int)m_sensor_model].rot_clks_mux0_demo).ToString();
                         m_tb_fot_duration.Text = m_sensor_info[(int)m_sensor_model].fot_duration_mux0.ToString();
                         m_tb_xsm_delay.Text = m_sensor_info[(int)m_sensor_model].xsm_delay_mux0_char.ToString();
                         break;
@@ -360,24 +352,7 @@ namespace PYTHONFrameRateCalculator
             m_tb_black_lines.Text = m_black_lines.ToString();
 
             m_tb_mult_timer_setting.Text = m_mult_timer_setting.ToString();
-            // The period is shown in the largest unit that keeps the value above 1. A 13889 ns
-            // period shows as "13.89uS", and 2.5e6 ns shows as "2.50mS".
-            m_mult_timer_period_ns = m_master_clk_period_ns * m_mult_timer_setting;
-            if (m_mult_timer_period_ns > 1.0e+6)
-            {
-                ns_timer = m_mult_timer_period_ns / 1.0e+6;
-                ns_timer_string = ns_timer.ToString("F2") + "mS";
-            }
-            else if (m_mult_timer_period_ns > 1000)
-            {
-                ns_timer = m_mult_timer_period_ns / 1000;
-                ns_timer_string = ns_timer.ToString("F2") + "uS";
-            }
-            else
-            {
-                ns_timer_string = m_mult_timer_period_ns.ToString("F2") + "nS";
-            }
-            m_tb_mult_timer_period.Text = ns_timer_string;
+            ShowTimerPeriods();
             m_tb_fr_length.Text = m_fr_length_setting.ToString();
             m_skip_handler = false;
 
@@ -385,6 +360,10 @@ namespace PYTHONFrameRateCalculator
 
             // Recalculates with the newly loaded parameters now that the handler flag is cleared.
             Calculate();
+
+            // Shown last, as drawing the ROIs and the calculation clear the info box.
+            if (unrecognized != "")
+                m_tb_program_info.Text = unrecognized;
         }
 
         private void OnDebugDisplay(Object sender, RoutedEventArgs e)
@@ -850,6 +829,13 @@ namespace PYTHONFrameRateCalculator
                     m_tb_program_info.Background = Brushes.Red;
                     return window;
                 }
+                if (bitend_l >= vert_size)
+                {
+                    errstring = "ROI " + window_number[i].ToString() + " has y_end past the last sensor line.";
+                    m_tb_program_info.Text = errstring;
+                    m_tb_program_info.Background = Brushes.Red;
+                    return window;
+                }
                 // Cleared on every ROI that passes, so a stale error from an earlier call
                 // disappears once validation gets this far.
                 m_tb_program_info.Text = "";
@@ -872,7 +858,7 @@ namespace PYTHONFrameRateCalculator
                     final_window_h |= (UInt16)Math.Pow(2.0, (double)i-16);
                 }
                 // ystart..yend are inclusive and are used as indexes into the array of
-                // sensor-height length. A yend at or above the height therefore throws. biglines
+                // sensor-height length, which the y_end check above keeps them within. biglines
                 // ORs the rows, so lines shared by several ROIs count once.
                 for (j = bitstart_l; j <= bitend_l; j++)
                 {
