@@ -940,32 +940,6 @@ namespace PYTHONFrameRateCalculator
 
             m_mult_timer_setting = Properties.Settings.Default.MultTimer;
             m_tb_mult_timer_setting.Text = m_mult_timer_setting.ToString();
-
-            // mult timer period
-
-            m_mult_timer_period_ns = m_master_clk_period_ns * m_mult_timer_setting;
-
-            string txt;
-            double num;
-
-            // Both thresholds are strict. An exact 1e6 ns therefore falls to the microsecond
-            // branch and shows as "1000.00uS", and an exact 1000 ns shows as "1000.00nS".
-            if (m_mult_timer_period_ns > 1e6)
-            {
-                num = m_mult_timer_period_ns / 1e6;
-                txt = num.ToString("F2") + "mS";
-            }
-            else if (m_mult_timer_period_ns > 1000)
-            {
-                num = m_mult_timer_period_ns / 1000;
-                txt = num.ToString("F2") + "uS";
-            }
-            else
-            {
-                txt = m_mult_timer_period_ns.ToString("F2") + "nS";
-            }
-
-            m_tb_mult_timer_period.Text = txt;
             #endregion
 
             #region Exposure Setting
@@ -977,29 +951,8 @@ namespace PYTHONFrameRateCalculator
 
             m_sldr_exposure.Value = m_exposure_setting;
 
-            // exposure time
-
-            m_exposure_time_us = (m_mult_timer_period_ns * m_exposure_setting) / 1000;
-
-            // The seconds, milliseconds and microseconds units use strict greater-than tests, the
-            // same as the timer display above. An exact 1000 us therefore stays in microseconds.
-            if (m_exposure_time_us > 1e6)
-            {
-                num = m_exposure_time_us / 1e6;
-                txt = num.ToString("F3") + "S";
-            }
-            else if (m_exposure_time_us > 1000)
-            {
-                num = m_exposure_time_us / 1000;
-                txt = num.ToString("F3") + "mS";
-            }
-            else
-            {
-                txt = m_exposure_time_us.ToString("F3") + "uS";
-
-            }
-
-            m_tb_exposure_time.Text = txt;
+            // Mult timer period and exposure time, from the clock loaded above.
+            ShowTimerPeriods();
 
             #endregion
 
