@@ -841,11 +841,11 @@ namespace PYTHONFrameRateCalculator
             //
             // make certain it is within range
             //
-            if (val > 65535)
+            if (val < 0 || val > 65535)
             {
                 m_tb_exposure_setting.Background = Brushes.Red;
                 m_tb_program_info.Background = Brushes.Red;
-                m_tb_program_info.Text = "Value cannot be greater than 65535";
+                m_tb_program_info.Text = "Value must be 1 -> 65535";
                 return;
             }
             else
@@ -963,11 +963,11 @@ namespace PYTHONFrameRateCalculator
             //
             // make certain it is within range
             //
-            if (val > 65535)
+            if (val < 0 || val > 65535)
             {
                 m_tb_fr_length.Background = Brushes.Red;
                 m_tb_program_info.Background = Brushes.Red;
-                m_tb_program_info.Text = "Value cannot be greater than 65535";
+                m_tb_program_info.Text = "Value must be 1 -> 65535";
                 return;
             }
             else

@@ -119,12 +119,13 @@ namespace PYTHONFrameRateCalculator
 
             if (new_roi_size_type == ImageSizeType.SIZE_CUSTOM)
             {
-                // Custom coordinates are taken as the user typed them. Only presets are
-                // recalculated and centred below.
-                xstart = Int32.Parse(m_tb_xstart_kernel.Text);
-                xend = Int32.Parse(m_tb_xend_kernel.Text);
-                ystart = Int32.Parse(m_tb_ystart.Text);
-                yend = Int32.Parse(m_tb_yend.Text);
+                // Custom coordinates are the region's stored ones, which the size check above used
+                // and which only accepted edits change. Only presets are recalculated and centred
+                // below.
+                xstart = m_roi_config_info[m_roi_being_configured].xstart;
+                xend = m_roi_config_info[m_roi_being_configured].xend;
+                ystart = m_roi_config_info[m_roi_being_configured].ystart;
+                yend = m_roi_config_info[m_roi_being_configured].yend;
             }
             else
             {
@@ -223,7 +224,7 @@ namespace PYTHONFrameRateCalculator
 
             // X end is re-read and rechecked here because an earlier rejected edit may have left
             // it out of range.
-            xend = Int32.Parse(m_tb_xend_kernel.Text);
+            if (Int32.TryParse(m_tb_xend_kernel.Text, out xend) == false) return;
             if (xend < 0)
             {
                 m_tb_xend_kernel.Background = Brushes.Red;
@@ -354,7 +355,7 @@ namespace PYTHONFrameRateCalculator
                 m_tb_program_info.Text = "";
             }
 
-            xstart = Int32.Parse(m_tb_xstart_kernel.Text);
+            if (Int32.TryParse(m_tb_xstart_kernel.Text, out xstart) == false) return;
             if (xstart < 0)
             {
                 m_tb_xstart_kernel.Background = Brushes.Red;
@@ -464,7 +465,14 @@ namespace PYTHONFrameRateCalculator
                 return;
 
             ystart = Int32.Parse(val);
-            yend = Int32.Parse(m_tb_yend.Text);
+            if (ystart < 0)
+            {
+                m_tb_ystart.Background = Brushes.Red;
+                m_tb_program_info.Background = Brushes.Red;
+                m_tb_program_info.Text = "Value must be: (0 <= ys)";
+                return;
+            }
+            if (Int32.TryParse(m_tb_yend.Text, out yend) == false) return;
             // The line limit is read from the sensor-lines text box, while the plus button's limit
             // comes from the sensor table.
             int max_height = Int32.Parse(m_tb_sensor_lines.Text) - 1;
@@ -554,7 +562,14 @@ namespace PYTHONFrameRateCalculator
                 return;
 
             yend = Int32.Parse(val);
-            y_start = Int32.Parse(m_tb_ystart.Text);
+            if (yend < 0)
+            {
+                m_tb_yend.Background = Brushes.Red;
+                m_tb_program_info.Background = Brushes.Red;
+                m_tb_program_info.Text = "Value must be: (0 <= ye)";
+                return;
+            }
+            if (Int32.TryParse(m_tb_ystart.Text, out y_start) == false) return;
             int max_height = Int32.Parse(m_tb_sensor_lines.Text) - 1;
             if (yend > max_height)
             {
@@ -627,7 +642,8 @@ namespace PYTHONFrameRateCalculator
         /// </summary>
         private void OnXstartPlus(object sender, RoutedEventArgs e)
         {
-            int val = Int32.Parse(m_tb_xstart_kernel.Text);
+            int val;
+            if (Int32.TryParse(m_tb_xstart_kernel.Text, out val) == false) return;
             val++;
             // Steps are clamped to the sensor's last kernel index, so repeated clicks stop at the
             // edge instead of producing an error.
@@ -638,7 +654,8 @@ namespace PYTHONFrameRateCalculator
 
         private void OnXstartMinus(object sender, RoutedEventArgs e)
         {
-            int val = Int32.Parse(m_tb_xstart_kernel.Text);
+            int val;
+            if (Int32.TryParse(m_tb_xstart_kernel.Text, out val) == false) return;
             val--;
             // Steps are clamped at 0 so repeated clicks cannot produce a negative coordinate.
             if (val < 0) val = 0;
@@ -647,7 +664,8 @@ namespace PYTHONFrameRateCalculator
 
         private void OnXendPlus(object sender, RoutedEventArgs e)
         {
-            int val = Int32.Parse(m_tb_xend_kernel.Text);
+            int val;
+            if (Int32.TryParse(m_tb_xend_kernel.Text, out val) == false) return;
             val++;
             if (val > ((int)m_sensor_info[(int)m_sensor_model].kernels - 1))
                 val = ((int)m_sensor_info[(int)m_sensor_model].kernels - 1);
@@ -656,7 +674,8 @@ namespace PYTHONFrameRateCalculator
 
         private void OnXendMinus(object sender, RoutedEventArgs e)
         {
-            int val = Int32.Parse(m_tb_xend_kernel.Text);
+            int val;
+            if (Int32.TryParse(m_tb_xend_kernel.Text, out val) == false) return;
             val--;
             if (val < 0) val = 0;
             m_tb_xend_kernel.Text = val.ToString();
@@ -664,7 +683,8 @@ namespace PYTHONFrameRateCalculator
 
         private void OnYstartPlus(object sender, RoutedEventArgs e)
         {
-            int val = Int32.Parse(m_tb_ystart.Text);
+            int val;
+            if (Int32.TryParse(m_tb_ystart.Text, out val) == false) return;
             val++;
             // Line steps are clamped to one less than the sensor height from the sensor table.
             if (val > ((int)m_sensor_info[(int)m_sensor_model].height - 1))
@@ -674,7 +694,8 @@ namespace PYTHONFrameRateCalculator
 
         private void OnYstartMinus(object sender, RoutedEventArgs e)
         {
-            int val = Int32.Parse(m_tb_ystart.Text);
+            int val;
+            if (Int32.TryParse(m_tb_ystart.Text, out val) == false) return;
             val--;
             if (val < 0) val = 0;
             m_tb_ystart.Text = val.ToString();
@@ -682,7 +703,8 @@ namespace PYTHONFrameRateCalculator
 
         private void OnYendPlus(object sender, RoutedEventArgs e)
         {
-            int val = Int32.Parse(m_tb_yend.Text);
+            int val;
+            if (Int32.TryParse(m_tb_yend.Text, out val) == false) return;
             val++;
             if (val > ((int)m_sensor_info[(int)m_sensor_model].height - 1))
                 val = ((int)m_sensor_info[(int)m_sensor_model].height - 1);
@@ -691,7 +713,8 @@ namespace PYTHONFrameRateCalculator
 
         private void OnYendMinus(object sender, RoutedEventArgs e)
         {
-            int val = Int32.Parse(m_tb_yend.Text);
+            int val;
+            if (Int32.TryParse(m_tb_yend.Text, out val) == false) return;
             val--;
             if (val < 0) val = 0;
             m_tb_yend.Text = val.ToString();
@@ -712,9 +735,10 @@ namespace PYTHONFrameRateCalculator
             m_tb_ystart.Background = (Brush)bc.ConvertFrom(m_roi_config_info[m_roi_being_configured].color);
             m_tb_yend.Background = (Brush)bc.ConvertFrom(m_roi_config_info[m_roi_being_configured].color);
 
-            // Don't update each individual field if this routine is being called by the configuration
-            // ration buttons because these fields will be updated in the handler for the selection
-            // list and can generate an invalid state in the middle of an update.
+            // When called from the configuration radio buttons, the flag keeps the field handlers
+            // and the selection list's handler from running while the stored region is loaded:
+            // they could see an invalid state in the middle of an update, and the list's handler
+            // would recentre a moved preset.
             if (from_radio_handler == true)
                 m_skip_handler = true;
 
@@ -732,11 +756,12 @@ namespace PYTHONFrameRateCalculator
             m_tb_roi_pixels.Text = (((m_roi_config_info[m_roi_being_configured].xend - m_roi_config_info[m_roi_being_configured].xstart) + 1) * kernel_size).ToString();
             m_tb_roi_lines.Text = (m_roi_config_info[m_roi_being_configured].yend - m_roi_config_info[m_roi_being_configured].ystart + 1).ToString();
 
+            // Switch sizes from list
+            m_lb_common_sizes.SelectedIndex = (int)m_roi_config_info[m_roi_being_configured].size_type;
+
             if (from_radio_handler == true)
                 m_skip_handler = false;
 
-            // Switch sizes from list
-            m_lb_common_sizes.SelectedIndex = (int)m_roi_config_info[m_roi_being_configured].size_type;
             // When called from a radio handler, that button is already checked. Setting it again
             // here would re-enter the handler.
             if (from_radio_handler == false)

@@ -305,7 +305,7 @@ namespace PYTHONFrameRateCalculator
 
     /// <summary>
     /// Reads every timing field from the text boxes, derives the line and frame clock counts, picks
-    /// the run mode and shows the frame rate. Int32.Parse throws on empty or non-numeric text.
+    /// the run mode and shows the frame rate.
     /// </summary>
     void Calculate()
     {
@@ -378,6 +378,20 @@ namespace PYTHONFrameRateCalculator
         string invalid0 = "Invalid: readout limited = readout_clocks + (dummy_lines - 1) * line_readout_FF + 2";
         string invalid2_aka = "Invalid_x_lag: exposure_limited = FOT_plus_FOT_INT_total_clocks + mult_timer0 * exposure0 + (dummystart) * line_readout_FF + (ROT_even + 4)";
         string exception0 = "EXCEPTION exposure0 = 0: fr_length0 * mult_timer0 + FOT_plus_FOT_INT_total_clocks + mult_timer0!!";
+
+        // A timing box left empty or holding no integer is marked red, and the calculation waits
+        // until it holds a number again, as its own handler does.
+        foreach (TextBox box in new TextBox[] { m_tb_xlag, m_tb_fot_clks, m_tb_fot_duration, m_tb_fot_int_clks,
+            m_tb_xsm_delay, m_tb_rot_clks, m_tb_dummy_lines, m_tb_dummy_start, m_tb_ref_lines })
+        {
+            if (Int32.TryParse(box.Text, out _) == false)
+            {
+                box.Background = Brushes.Red;
+                m_tb_program_info.Background = Brushes.Red;
+                m_tb_program_info.Text = "cannot parse text to integer";
+                return;
+            }
+        }
 
         x_lag = Int32.Parse(m_tb_xlag.Text);
 
@@ -737,7 +751,7 @@ namespace PYTHONFrameRateCalculator
         if ((frameTime >= invalid) || (invalid < invalid2) || (readout_w_int_ds < dummy_lines_term))
         {
             temp = dummy_lines_term;
-            fr_mode = pipeline1;
+            fr_mode = pipeline0;
             m_tb_run_mode.Text = "Pipelined";
 
             // With an odd mult timer and at least one line of slack, one more line_readout is
