@@ -129,14 +129,14 @@ namespace PYTHONFrameRateCalculator
                     // Any value other than "0" enables the evaluation kit clock.
                     if (insert == "0")
                     {
-                        m_use_demo_kit_clk = false;
+                        m_use_eval_kit_clk = false;
                     }
                     else
                     {
-                        m_use_demo_kit_clk = true;
+                        m_use_eval_kit_clk = true;
                     }
 
-                    m_cb_use_eval_kit_clk.IsChecked = m_use_demo_kit_clk;
+                    m_cb_use_eval_kit_clk.IsChecked = m_use_eval_kit_clk;
                 }
                 else if (insert.Contains("MULT_TIMER"))
                 {

@@ -519,7 +519,7 @@ namespace PYTHONFrameRateCalculator
 			output_string = "MASTER_CLK " + m_master_clk_freq_mhz.ToString ("F4");
 			stream.WriteLine (output_string);
 
-			if (m_use_demo_kit_clk == true) {
+			if (m_use_eval_kit_clk == true) {
 				output_string = "USE_EVAL_CLK 1";
 			} else {
 				output_string = "USE_EVAL_CLK 0";

@@ -173,15 +173,15 @@ namespace PYTHONFrameRateCalculator
             }
 
             //
-            // determine use of demo kit clock
+            // determine use of eval kit clock
             //
-            m_use_demo_kit_clk = Properties.Settings.Default.UseEvalKitClk;
+            m_use_eval_kit_clk = Properties.Settings.Default.UseEvalKitClk;
             // Setting IsChecked raises the check box event. m_skip_handler stops OnCheckEvalKitClk
             // from running a second time.
-            m_cb_use_eval_kit_clk.IsChecked = m_use_demo_kit_clk;
+            m_cb_use_eval_kit_clk.IsChecked = m_use_eval_kit_clk;
             // The eval kit uses a different master clock (clk_mhz_ss2) from the sensor's nominal
             // clk_mhz.
-            if (m_use_demo_kit_clk)
+            if (m_use_eval_kit_clk)
             {
                 m_master_clk_freq_mhz = m_sensor_info[(int)m_sensor_model].clk_mhz_ss2;
             }
@@ -235,18 +235,18 @@ namespace PYTHONFrameRateCalculator
 
             if (m_cb_use_eval_kit_clk.IsChecked == true)
             {
-                m_use_demo_kit_clk = true;
+                m_use_eval_kit_clk = true;
             }
             else
             {
-                m_use_demo_kit_clk = false;
+                m_use_eval_kit_clk = false;
             }
 
             // The period is recomputed from the selected clock. Only the two read-only display
             // boxes are written, but the flag still guards against their change events.
             m_skip_handler = true;
 
-            if (m_use_demo_kit_clk)
+            if (m_use_eval_kit_clk)
             {
                 m_master_clk_freq_mhz = m_sensor_info[(int)m_sensor_model].clk_mhz_ss2;
             }

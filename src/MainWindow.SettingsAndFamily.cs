@@ -240,10 +240,8 @@ namespace PYTHONFrameRateCalculator
             Properties.Settings.Default.Roi31Ystart = m_roi_config_info[31].ystart;
             Properties.Settings.Default.Roi31Yend = m_roi_config_info[31].yend;
 
-            // The saved field is named UseEvalKitClk, but its value comes from m_use_demo_kit_clk.
-            // Keep the two names paired when renaming either one.
             Properties.Settings.Default.SensorModel = (int)m_sensor_model;
-            Properties.Settings.Default.UseEvalKitClk = m_use_demo_kit_clk;
+            Properties.Settings.Default.UseEvalKitClk = m_use_eval_kit_clk;
             Properties.Settings.Default.RotMode = (int)m_rot_mode;
             Properties.Settings.Default.BlackLines = m_black_lines;
             Properties.Settings.Default.MultTimer = m_mult_timer_setting;

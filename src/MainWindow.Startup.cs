@@ -901,11 +901,11 @@ namespace PYTHONFrameRateCalculator
 
             // The check box mirrors the saved flag and also decides which clock frequency is
             // loaded just below.
-            m_use_demo_kit_clk = Properties.Settings.Default.UseEvalKitClk;
+            m_use_eval_kit_clk = Properties.Settings.Default.UseEvalKitClk;
 
-            m_cb_use_eval_kit_clk.IsChecked = m_use_demo_kit_clk;
+            m_cb_use_eval_kit_clk.IsChecked = m_use_eval_kit_clk;
 
-            if (m_use_demo_kit_clk == true)
+            if (m_use_eval_kit_clk == true)
             {
                 // With the evaluation kit clock ticked, the slightly lower clk_mhz_ss2 frequency
                 // is used instead of the nominal clk_mhz. Every later period and exposure figure

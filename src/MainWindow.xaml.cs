@@ -14,7 +14,7 @@ namespace PYTHONFrameRateCalculator
         private PythonSensorType m_sensor_model;
         private double m_master_clk_freq_mhz;
         private double m_master_clk_period_ns;
-        private bool m_use_demo_kit_clk;
+        private bool m_use_eval_kit_clk;
         private RotMode m_rot_mode;
         private int m_num_sensor_rois;
         private UInt32 m_rois_enabled;
