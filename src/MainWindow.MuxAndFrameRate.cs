@@ -318,8 +318,8 @@ namespace PYTHONFrameRateCalculator
         int xstart_overhead;
         int xend_overhead;
 
-        int maxXDivider;
-        int maxYDivider;
+        int ff_kernels;
+        int roi_kernels;
 
         int dummy_lines;
         int dummy_start;
@@ -348,11 +348,11 @@ namespace PYTHONFrameRateCalculator
         int readout_clks;
         int exposure_limited;
 
-        int dummy_lines_term;
-        int rRef_term;
-        int run;
-        int frameReadout;
-        int dummies;
+        int x_term;
+        int x2_term;
+        int x4_term;
+        int x2_frame_readout;
+        int x4_frame_readout;
         int invalid;
         int invalid2;
 
@@ -361,13 +361,12 @@ namespace PYTHONFrameRateCalculator
         double temp;
         double x;
         double x2;
-        double x3;
+        double x4;
         bool x2_neg_boolean = false;
         bool x4_neg_boolean = false;
         int readout_lost_left;
         double frameTime;
         double invalid3;
-        double frame_rate_temp;
 
         string seq0 = "readout_clocks + mult_timer0 * exposure0 - int(x) * line_readout";
         string seq1 = "regular (NOT_pipelined): fr_length0 * mult_timer0 + FOT_plus_FOT_INT_total_clocks";
@@ -425,7 +424,7 @@ namespace PYTHONFrameRateCalculator
 
         // An odd rot_clks rounds up to even (9 gives 10). An even rot_clks is bumped by 2 (8 gives
         // 10), so the result is never equal to an even input.
-        rot_clks_even = (int)((double)(rot_clks / 2.0) + 0.5) * 2;
+        rot_clks_even = (int)((rot_clks / 2.0) + 0.5) * 2;
         if (rot_clks == rot_clks_even)
             rot_clks_even += 2;
         m_debug_window.m_tb_rot_even_clks.Text = rot_clks_even.ToString();
@@ -438,20 +437,20 @@ namespace PYTHONFrameRateCalculator
         readout_lost_left = 0;
         // Inclusive kernel range, so the +1 counts both ends; xstart overhead 0 and xend overhead
         // 255 gives 256 kernels.
-        maxXDivider = xend_overhead - xstart_overhead + 1;
+        ff_kernels = xend_overhead - xstart_overhead + 1;
 
-        m_debug_window.m_tb_ff_kernels.Text = maxXDivider.ToString();
+        m_debug_window.m_tb_ff_kernels.Text = ff_kernels.ToString();
 
         // NROT adds the even ROT period and 6 clocks to two clocks per kernel. ZROT instead adds 4
         // plus the XSM delay, but never goes below the ROT period plus 2. e.g. 256 kernels with
         // rot_clks_even 10 gives 528 in NROT.
         if (m_rot_mode == RotMode.NROT)
         {
-            line_readout_ff = rot_clks_even + maxXDivider * 2 + 6;
+            line_readout_ff = rot_clks_even + ff_kernels * 2 + 6;
         }
         else // zrot
         {
-            line_readout_ff = maxXDivider * 2 + 4 + xsm_delay;
+            line_readout_ff = ff_kernels * 2 + 4 + xsm_delay;
             if (line_readout_ff < rot_clks_even + 2)
                 line_readout_ff = rot_clks_even + 2;
         }
@@ -485,17 +484,17 @@ namespace PYTHONFrameRateCalculator
                 
             }
 
-            // Despite the name, this is the ROI width in kernels (xend - xstart + 1), and it
-            // drives the per-line clock count in the same formula as line_readout_ff.
-            maxYDivider = (int)(m_roi_config_info[max_roi_index].xend - m_roi_config_info[max_roi_index].xstart + 1);
+            // The ROI width in kernels (xend - xstart + 1) drives the per-line clock count in the
+            // same formula as line_readout_ff.
+            roi_kernels = m_roi_config_info[max_roi_index].xend - m_roi_config_info[max_roi_index].xstart + 1;
 
             if (m_rot_mode == RotMode.NROT)
             {
-                line_readout = rot_clks_even + maxYDivider * 2 + 6;
+                line_readout = rot_clks_even + roi_kernels * 2 + 6;
             }
             else
             {
-                line_readout = maxYDivider * 2 + 4 + xsm_delay;
+                line_readout = roi_kernels * 2 + 4 + xsm_delay;
                 if (line_readout < rot_clks_even + 2)
                     line_readout = rot_clks_even + 2;
             }
@@ -517,14 +516,14 @@ namespace PYTHONFrameRateCalculator
             // length, plus the FOT clocks and one extra ROT+2 period when x lag is 1. e.g. 8 black
             // + 0 ref at 528, 100 lines at 200, FOT 31, no lag: 4224 + 20000 + 31 = 24255.
             readout_clocks = (m_black_lines + ref_lines) * line_readout_ff +
-                            (int)(total_lines) * line_readout +
+                            total_lines * line_readout +
                             fot_total_clocks +
-                            (int)(x_lag) * (rot_clks_even + 2) - readout_lost_left;
+                            x_lag * (rot_clks_even + 2) - readout_lost_left;
             m_debug_window.m_tb_readout_clks.Text = readout_clocks.ToString();
             m_tb_readout_clks.Text = readout_clocks.ToString();
 
             // The image is the one enabled ROI, which need not be the ROI being configured.
-            m_tb_image_width.Text = (maxYDivider * m_sensor_info[(int)m_sensor_model].kernel_size).ToString();
+            m_tb_image_width.Text = (roi_kernels * m_sensor_info[(int)m_sensor_model].kernel_size).ToString();
             m_tb_image_height.Text = total_lines.ToString();
         }
 
@@ -584,12 +583,12 @@ namespace PYTHONFrameRateCalculator
                 }
             }
 
-            // Integer average line length over the ROI rows; it only feeds the x/x2/x3 ratios and
+            // Integer average line length over the ROI rows; it only feeds the x/x2/x4 ratios and
             // terms below, while readout_clocks uses the exact sum.
             line_readout = line_readout_multiple / total_lines;
             readout_clocks = line_readout_multiple + (m_black_lines + ref_lines) * line_readout_ff +
                             fot_total_clocks +
-                            (int)(x_lag) * (rot_clks_even + 2) - readout_lost_left;
+                            x_lag * (rot_clks_even + 2) - readout_lost_left;
 
             m_debug_window.m_tb_line_readout.Text = line_readout.ToString();
             m_debug_window.m_tb_readout_clks.Text = readout_clocks.ToString();
@@ -663,19 +662,19 @@ namespace PYTHONFrameRateCalculator
         // x is how many line_readout periods the readout plus integration exceeds the frame time
         // by. Below 1 it means sequential, and below 0 with the other checks below it means
         // frame-length limited.
-        x = ((double)readout_w_int - 1.0 - frameTime) / (double)line_readout;
+        x = (readout_w_int - 1.0 - frameTime) / line_readout;
         m_debug_window.m_tb_x.Text = x.ToString();
 
-        // x2 and x3 count lines, including black and reference ones, where the exposure overrun
-        // lands, in full-frame line units; the 0.001 keeps an exact tie below the integer. x3 adds
+        // x2 and x4 count lines, including black and reference ones, where the exposure overrun
+        // lands, in full-frame line units; the 0.001 keeps an exact tie below the integer. x4 adds
         // one ROT_even+2 period for the x lag case.
-        x2 = (double)(m_black_lines + ref_lines + total_lines) + (m_mult_timer_setting * ((double)m_exposure_setting - m_fr_length_setting - 0.001)) / (double)line_readout_ff;
-        x3 = (double)(m_black_lines + ref_lines + total_lines) + (m_mult_timer_setting * ((double)m_exposure_setting - m_fr_length_setting - 0.001) + (rot_clks_even + 2)) / (double)line_readout_ff;
+        x2 = m_black_lines + ref_lines + total_lines + (m_mult_timer_setting * (m_exposure_setting - m_fr_length_setting - 0.001)) / line_readout_ff;
+        x4 = m_black_lines + ref_lines + total_lines + (m_mult_timer_setting * (m_exposure_setting - m_fr_length_setting - 0.001) + (rot_clks_even + 2)) / line_readout_ff;
 
         x2_neg_boolean = false;
         // Values strictly between -1 and 1 are forced to 1. Values at or below -1 are made
         // positive and flagged, so a later cast to int never sees a negative count and the flag
-        // still blocks the x2/x3 branches.
+        // still blocks the x2/x4 branches.
         if ((-1 < x2) && (x2 < 1)) x2 = 1.0;
         if (x2 <= -1)
         {
@@ -684,32 +683,32 @@ namespace PYTHONFrameRateCalculator
         }
 
         x4_neg_boolean = false;
-        if ((-1 < x3) && (x3 < 1)) x3 = 1.0;
-        if (x3 <= -1)
+        if ((-1 < x4) && (x4 < 1)) x4 = 1.0;
+        if (x4 <= -1)
         {
-            x3 = Math.Abs(x3);
+            x4 = Math.Abs(x4);
             x4_neg_boolean = true;
         }
         m_debug_window.m_tb_x2.Text = x2.ToString();
         m_debug_window.m_tb_x2_neg.Text = x2_neg_boolean.ToString();
-        m_debug_window.m_tb_x4.Text = x3.ToString();
+        m_debug_window.m_tb_x4.Text = x4.ToString();
         m_debug_window.m_tb_x4_neg.Text = x4_neg_boolean.ToString();   
 
         // These three terms take the same base and subtract whole overrun lines, using x, x2 and
-        // x3 in turn.
-        dummy_lines_term = readout_w_int + dummy_start * line_readout_ff - (int)x * line_readout;
-        m_debug_window.m_tb_calc2.Text = dummy_lines_term.ToString();
-        rRef_term = readout_w_int + dummy_start * line_readout_ff - (int)x2 * line_readout;
-        m_debug_window.m_tb_calc3.Text = rRef_term.ToString();
-        run = readout_w_int + dummy_start * line_readout_ff - (int)x3 * line_readout;
-        m_debug_window.m_tb_calc4.Text = run.ToString();
+        // x4 in turn.
+        x_term = readout_w_int + dummy_start * line_readout_ff - (int)x * line_readout;
+        m_debug_window.m_tb_calc2.Text = x_term.ToString();
+        x2_term = readout_w_int + dummy_start * line_readout_ff - (int)x2 * line_readout;
+        m_debug_window.m_tb_calc3.Text = x2_term.ToString();
+        x4_term = readout_w_int + dummy_start * line_readout_ff - (int)x4 * line_readout;
+        m_debug_window.m_tb_calc4.Text = x4_term.ToString();
 
-        // The x2/x3 lines past the ROI are full-frame lines, so the ROI-length lines subtracted
+        // The x2/x4 lines past the ROI are full-frame lines, so the ROI-length lines subtracted
         // above are corrected by the length difference for those lines.
-        frameReadout = rRef_term - ((int)x2 - total_lines) * (line_readout_ff - line_readout);
-        m_debug_window.m_tb_calc6.Text = frameReadout.ToString();
-        dummies = run - ((int)x3 - total_lines) * (line_readout_ff - line_readout);
-        m_debug_window.m_tb_calc7.Text = dummies.ToString();
+        x2_frame_readout = x2_term - ((int)x2 - total_lines) * (line_readout_ff - line_readout);
+        m_debug_window.m_tb_calc6.Text = x2_frame_readout.ToString();
+        x4_frame_readout = x4_term - ((int)x4 - total_lines) * (line_readout_ff - line_readout);
+        m_debug_window.m_tb_calc7.Text = x4_frame_readout.ToString();
 
 
         // The frame can never be shorter than the larger of the readout-limited and
@@ -720,15 +719,15 @@ namespace PYTHONFrameRateCalculator
         // determine the run mode
         fr_mode = "NOT DEFINED";
 
-        invalid2 = dummy_lines_term;
+        invalid2 = x_term;
 
         // The frame-readout term is used only when the overrun falls inside the black and
-        // reference lines after the ROI: x2 for no lag, x3 for lag.
+        // reference lines after the ROI: x2 for no lag, x4 for lag.
         if ((x_lag == 0) && (total_lines < x2) && (x2 <= total_lines + (m_black_lines + ref_lines) + 1))
-            invalid2 = frameReadout;
+            invalid2 = x2_frame_readout;
 
-        if ((x_lag == 1) && (total_lines < x3) && (x3 <= total_lines + (m_black_lines + ref_lines) + 1))
-            invalid2 = dummies;
+        if ((x_lag == 1) && (total_lines < x4) && (x4 <= total_lines + (m_black_lines + ref_lines) + 1))
+            invalid2 = x4_frame_readout;
 
         // When the mult timer equals both line lengths, one timer period is taken off the
         // candidate.
@@ -739,7 +738,7 @@ namespace PYTHONFrameRateCalculator
 
         // Slack between the pipelined term without dummy start and the requested frame time; the
         // later checks compare it against one line_readout.
-        invalid3 = dummy_lines_term - dummy_start * line_readout_ff - frameTime;
+        invalid3 = x_term - dummy_start * line_readout_ff - frameTime;
         if (m_sensor_model == MainWindow.PythonSensorType.SENSOR_PYTHON_25K)
         {
             invalid3 += 2;
@@ -748,9 +747,9 @@ namespace PYTHONFrameRateCalculator
 
         // Pipelined branch. The checks in it run in order and later matches overwrite temp and
         // fr_mode, so reordering them changes which formula wins.
-        if ((frameTime >= invalid) || (invalid < invalid2) || (readout_w_int_ds < dummy_lines_term))
+        if ((frameTime >= invalid) || (invalid < invalid2) || (readout_w_int_ds < x_term))
         {
-            temp = dummy_lines_term;
+            temp = x_term;
             fr_mode = pipeline0;
             m_tb_run_mode.Text = "Pipelined";
 
@@ -758,7 +757,7 @@ namespace PYTHONFrameRateCalculator
             // taken off.
             if ((invalid3 >= line_readout) && ((m_mult_timer_setting % 2) != 0))
             {
-                temp = dummy_lines_term - line_readout;
+                temp = x_term - line_readout;
                 fr_mode = pipeline1;
                 m_tb_run_mode.Text = "Pipelined";
 
@@ -766,16 +765,16 @@ namespace PYTHONFrameRateCalculator
 
             if ((x2 > (total_lines)) && (!x2_neg_boolean) && (x_lag == 0))
             {
-                temp = frameReadout;
+                temp = x2_frame_readout;
                 fr_mode = pipeline2;
                 m_tb_run_mode.Text = "Pipelined";
             }
 
             if ((x_lag == 1) && (dummy_start > 0))
             {
-                temp = dummy_lines_term - line_readout_ff + line_readout;
+                temp = x_term - line_readout_ff + line_readout;
                 fr_mode = "x_lag: readout_clocks + mult_timer0 * exposure0 + dummystart * line_readout_FF - (int(x) + 1) * line_readout - line_readout_FF";
-                if ((dummy_lines_term - line_readout_ff + line_readout) <= invalid)
+                if ((x_term - line_readout_ff + line_readout) <= invalid)
                 {
                     temp = invalid;
                     if (invalid == readout_clks)
@@ -790,13 +789,13 @@ namespace PYTHONFrameRateCalculator
                     }
                 }
             }
-            if ((x3 > (total_lines)) && (!x4_neg_boolean) && (x_lag == 1))
+            if ((x4 > (total_lines)) && (!x4_neg_boolean) && (x_lag == 1))
             {
-                temp = dummies;
+                temp = x4_frame_readout;
                 fr_mode = "pipeline3: readout_clocks + mult_timer0 * exposure0 + dummystart * line_readout_FF - number_of_rows * line_readout - (int(x4)-number_of_rows) * line_readout_FF";
-                if ((x3 - total_lines) < 0.1)
+                if ((x4 - total_lines) < 0.1)
                 {
-                    temp = dummies - line_readout_ff + line_readout;
+                    temp = x4_frame_readout - line_readout_ff + line_readout;
                     fr_mode = "pipeline4: readout_clocks + mult_timer0 * exposure0 + dummystart * line_readout_FF - (number_of_rows + 1) * line_readout - (int(x4) - number_of_rows - 1) * line_readout_FF";
                 }
                 m_tb_run_mode.Text = "Pipelined";
@@ -808,7 +807,7 @@ namespace PYTHONFrameRateCalculator
 
         // This condition is the exact negation of the pipelined one, so exactly one of the two
         // blocks sets temp before the sequential checks.
-        if ((frameTime < invalid) && (invalid2 <= invalid) && (dummy_lines_term <= readout_w_int_ds))
+        if ((frameTime < invalid) && (invalid2 <= invalid) && (x_term <= readout_w_int_ds))
         {
             temp = invalid;
             m_debug_window.m_tb_calc.Text = temp.ToString();
@@ -832,11 +831,11 @@ namespace PYTHONFrameRateCalculator
         if (x < 1)
         {
             m_tb_run_mode.Text = "Sequential";
-            temp = dummy_lines_term - dummy_start * line_readout_ff;
+            temp = x_term - dummy_start * line_readout_ff;
             fr_mode = seq0;
             if ((m_mult_timer_setting == line_readout) && (m_mult_timer_setting == line_readout_ff))
             {
-                temp = dummy_lines_term;
+                temp = x_term;
                 fr_mode = pipeline0;
                 m_tb_run_mode.Text = "Pipelined";
                 if ((m_exposure_setting < dummy_lines) && (x_lag == 0))
@@ -854,7 +853,7 @@ namespace PYTHONFrameRateCalculator
                     }
                 }
             }
-            if ((invalid3 > line_readout) && (invalid >= dummy_lines_term - line_readout_ff)) // invalid
+            if ((invalid3 > line_readout) && (invalid >= x_term - line_readout_ff)) // invalid
             {
                 temp = invalid;
                 if (invalid == readout_clks)
@@ -872,18 +871,18 @@ namespace PYTHONFrameRateCalculator
                         m_tb_run_mode.Text = "Invalid - exposure limited";
                     }
                 }
-                if ((dummy_lines_term - line_readout > invalid) && (x_lag == 0))
+                if ((x_term - line_readout > invalid) && (x_lag == 0))
                 {
-                    temp = dummy_lines_term - line_readout;
+                    temp = x_term - line_readout;
                     fr_mode = "readout_clocks + mult_timer0 * exposure0 + dummystart * line_readout_FF - (int(x) + 1) * line_readout";
                 }
             }
             // The x lag variant takes away one full-frame line. dummy_start_avoid_zero keeps a
             // dummy start of 0 from being treated as no line, and the dummy_start > 0 test still
             // gates the branch.
-            if ((x_lag == 1) && (invalid3 >= line_readout) && (((dummy_lines_term - dummy_start_avoid_zero * line_readout_ff) > invalid) && (dummy_start > 0)))
+            if ((x_lag == 1) && (invalid3 >= line_readout) && (((x_term - dummy_start_avoid_zero * line_readout_ff) > invalid) && (dummy_start > 0)))
             {
-                temp = dummy_lines_term - line_readout_ff;
+                temp = x_term - line_readout_ff;
                 fr_mode = "readout_clocks + mult_timer0 * exposure0 + dummystart * line_readout_FF - int(x) * line_readout - line_readout_FF";
             }
 
@@ -891,7 +890,7 @@ namespace PYTHONFrameRateCalculator
         }
         // Frame-length limited: when the requested frame time covers the whole readout plus
         // integration, it sets the period on its own.
-        if ((x < 0) && (dummy_lines_term >= readout_w_int) && (frameTime >= readout_w_int))
+        if ((x < 0) && (x_term >= readout_w_int) && (frameTime >= readout_w_int))
         {
             m_tb_run_mode.Text = "Sequential";
 
@@ -1013,8 +1012,7 @@ namespace PYTHONFrameRateCalculator
         m_debug_window.m_tb_calc.Text = temp.ToString();
         // Frame rate is the master clock in Hz over the clocks per frame; e.g. 72 MHz over 24255
         // clocks is about 2968 fps. A temp of 0 gives infinity.
-        frame_rate_temp = MASTER_CLOCK_FREQUENCY / temp;
-        m_tb_frame_rate.Text = frame_rate_temp.ToString();
+        m_tb_frame_rate.Text = (MASTER_CLOCK_FREQUENCY / temp).ToString();
     }
 }
 }
