@@ -448,18 +448,17 @@ namespace PYTHONFrameRateCalculator
             string errstring;
             int j;
             int num_rois;
-            int ri;
             UInt64 final_window_l = 0;
             // Only bits 0..15 and 16..31 of these two words are ever set, one bit per processed
             // ROI position i.
             UInt64 final_window_h = 0;
             BrushConverter bc = new BrushConverter();
 
-            int vert_size = (int)m_sensor_info[(int)m_sensor_model].height;
+            int vert_size = m_sensor_info[(int)m_sensor_model].height;
             num_rois = NumRoisEnabled();
 
             BigInteger xroi;
-            BigInteger bigword = (BigInteger)0, biglines = (BigInteger)0, bigtemp = (BigInteger)0;
+            BigInteger bigword = 0, biglines = 0;
             BigInteger[] wordarr = new BigInteger[vert_size];
             MainWindow.AggregateWindowType window;
 
@@ -482,289 +481,289 @@ namespace PYTHONFrameRateCalculator
             k = 0;
             if (m_cb_roi_enb_0.IsChecked == true)
             {
-                endpixel_roi[k] = (int)m_roi_config_info[0].xend;
-                startpixel_roi[k] = (int)m_roi_config_info[0].xstart;
-                startvert_roi[k] = (int)m_roi_config_info[0].ystart;
-                endvert_roi[k] = (int)m_roi_config_info[0].yend;
+                endpixel_roi[k] = m_roi_config_info[0].xend;
+                startpixel_roi[k] = m_roi_config_info[0].xstart;
+                startvert_roi[k] = m_roi_config_info[0].ystart;
+                endvert_roi[k] = m_roi_config_info[0].yend;
                 window_number[k] = 0;
                 k++;
             }
             if (m_cb_roi_enb_1.IsChecked == true)
             {
-                endpixel_roi[k] = (int)m_roi_config_info[1].xend;
-                startpixel_roi[k] = (int)m_roi_config_info[1].xstart;
-                startvert_roi[k] = (int)m_roi_config_info[1].ystart;
-                endvert_roi[k] = (int)m_roi_config_info[1].yend;
+                endpixel_roi[k] = m_roi_config_info[1].xend;
+                startpixel_roi[k] = m_roi_config_info[1].xstart;
+                startvert_roi[k] = m_roi_config_info[1].ystart;
+                endvert_roi[k] = m_roi_config_info[1].yend;
                 window_number[k] = 1;
                 k++;
             }
             if (m_cb_roi_enb_2.IsChecked == true)
             {
-                endpixel_roi[k] = (int)m_roi_config_info[2].xend;
-                startpixel_roi[k] = (int)m_roi_config_info[2].xstart;
-                startvert_roi[k] = (int)m_roi_config_info[2].ystart;
-                endvert_roi[k] = (int)m_roi_config_info[2].yend;
+                endpixel_roi[k] = m_roi_config_info[2].xend;
+                startpixel_roi[k] = m_roi_config_info[2].xstart;
+                startvert_roi[k] = m_roi_config_info[2].ystart;
+                endvert_roi[k] = m_roi_config_info[2].yend;
                 window_number[k] = 2;
                 k++;
             }
             if (m_cb_roi_enb_3.IsChecked == true)
             {
-                endpixel_roi[k] = (int)m_roi_config_info[3].xend;
-                startpixel_roi[k] = (int)m_roi_config_info[3].xstart;
-                startvert_roi[k] = (int)m_roi_config_info[3].ystart;
-                endvert_roi[k] = (int)m_roi_config_info[3].yend;
+                endpixel_roi[k] = m_roi_config_info[3].xend;
+                startpixel_roi[k] = m_roi_config_info[3].xstart;
+                startvert_roi[k] = m_roi_config_info[3].ystart;
+                endvert_roi[k] = m_roi_config_info[3].yend;
                 window_number[k] = 3;
                 k++;
             }
             if (m_cb_roi_enb_4.IsChecked == true)
             {
-                endpixel_roi[k] = (int)m_roi_config_info[4].xend;
-                startpixel_roi[k] = (int)m_roi_config_info[4].xstart;
-                startvert_roi[k] = (int)m_roi_config_info[4].ystart;
-                endvert_roi[k] = (int)m_roi_config_info[4].yend;
+                endpixel_roi[k] = m_roi_config_info[4].xend;
+                startpixel_roi[k] = m_roi_config_info[4].xstart;
+                startvert_roi[k] = m_roi_config_info[4].ystart;
+                endvert_roi[k] = m_roi_config_info[4].yend;
                 window_number[k] = 4;
                 k++;
             }
             if (m_cb_roi_enb_5.IsChecked == true)
             {
-                endpixel_roi[k] = (int)m_roi_config_info[5].xend;
-                startpixel_roi[k] = (int)m_roi_config_info[5].xstart;
-                startvert_roi[k] = (int)m_roi_config_info[5].ystart;
-                endvert_roi[k] = (int)m_roi_config_info[5].yend;
+                endpixel_roi[k] = m_roi_config_info[5].xend;
+                startpixel_roi[k] = m_roi_config_info[5].xstart;
+                startvert_roi[k] = m_roi_config_info[5].ystart;
+                endvert_roi[k] = m_roi_config_info[5].yend;
                 window_number[k] = 5;
                 k++;
             }
             if (m_cb_roi_enb_6.IsChecked == true)
             {
-                endpixel_roi[k] = (int)m_roi_config_info[6].xend;
-                startpixel_roi[k] = (int)m_roi_config_info[6].xstart;
-                startvert_roi[k] = (int)m_roi_config_info[6].ystart;
-                endvert_roi[k] = (int)m_roi_config_info[6].yend;
+                endpixel_roi[k] = m_roi_config_info[6].xend;
+                startpixel_roi[k] = m_roi_config_info[6].xstart;
+                startvert_roi[k] = m_roi_config_info[6].ystart;
+                endvert_roi[k] = m_roi_config_info[6].yend;
                 window_number[k] = 6;
                 k++;
             }
             if (m_cb_roi_enb_7.IsChecked == true)
             {
-                endpixel_roi[k] = (int)m_roi_config_info[7].xend;
-                startpixel_roi[k] = (int)m_roi_config_info[7].xstart;
-                startvert_roi[k] = (int)m_roi_config_info[7].ystart;
-                endvert_roi[k] = (int)m_roi_config_info[7].yend;
+                endpixel_roi[k] = m_roi_config_info[7].xend;
+                startpixel_roi[k] = m_roi_config_info[7].xstart;
+                startvert_roi[k] = m_roi_config_info[7].ystart;
+                endvert_roi[k] = m_roi_config_info[7].yend;
                 window_number[k] = 7;
                 k++;
             }
             if (m_cb_roi_enb_8.IsChecked == true)
             {
-                endpixel_roi[k] = (int)m_roi_config_info[8].xend;
-                startpixel_roi[k] = (int)m_roi_config_info[8].xstart;
-                startvert_roi[k] = (int)m_roi_config_info[8].ystart;
-                endvert_roi[k] = (int)m_roi_config_info[8].yend;
+                endpixel_roi[k] = m_roi_config_info[8].xend;
+                startpixel_roi[k] = m_roi_config_info[8].xstart;
+                startvert_roi[k] = m_roi_config_info[8].ystart;
+                endvert_roi[k] = m_roi_config_info[8].yend;
                 window_number[k] = 8;
                 k++;
             }
             if (m_cb_roi_enb_9.IsChecked == true)
             {
-                endpixel_roi[k] = (int)m_roi_config_info[9].xend;
-                startpixel_roi[k] = (int)m_roi_config_info[9].xstart;
-                startvert_roi[k] = (int)m_roi_config_info[9].ystart;
-                endvert_roi[k] = (int)m_roi_config_info[9].yend;
+                endpixel_roi[k] = m_roi_config_info[9].xend;
+                startpixel_roi[k] = m_roi_config_info[9].xstart;
+                startvert_roi[k] = m_roi_config_info[9].ystart;
+                endvert_roi[k] = m_roi_config_info[9].yend;
                 window_number[k] = 9;
                 k++;
             }
             if (m_cb_roi_enb_10.IsChecked == true)
             {
-                endpixel_roi[k] = (int)m_roi_config_info[10].xend;
-                startpixel_roi[k] = (int)m_roi_config_info[10].xstart;
-                startvert_roi[k] = (int)m_roi_config_info[10].ystart;
-                endvert_roi[k] = (int)m_roi_config_info[10].yend;
+                endpixel_roi[k] = m_roi_config_info[10].xend;
+                startpixel_roi[k] = m_roi_config_info[10].xstart;
+                startvert_roi[k] = m_roi_config_info[10].ystart;
+                endvert_roi[k] = m_roi_config_info[10].yend;
                 window_number[k] = 10;
                 k++;
             }
             if (m_cb_roi_enb_11.IsChecked == true)
             {
-                endpixel_roi[k] = (int)m_roi_config_info[11].xend;
-                startpixel_roi[k] = (int)m_roi_config_info[11].xstart;
-                startvert_roi[k] = (int)m_roi_config_info[11].ystart;
-                endvert_roi[k] = (int)m_roi_config_info[11].yend;
+                endpixel_roi[k] = m_roi_config_info[11].xend;
+                startpixel_roi[k] = m_roi_config_info[11].xstart;
+                startvert_roi[k] = m_roi_config_info[11].ystart;
+                endvert_roi[k] = m_roi_config_info[11].yend;
                 window_number[k] = 11;
                 k++;
             }
             if (m_cb_roi_enb_12.IsChecked == true)
             {
-                endpixel_roi[k] = (int)m_roi_config_info[12].xend;
-                startpixel_roi[k] = (int)m_roi_config_info[12].xstart;
-                startvert_roi[k] = (int)m_roi_config_info[12].ystart;
-                endvert_roi[k] = (int)m_roi_config_info[12].yend;
+                endpixel_roi[k] = m_roi_config_info[12].xend;
+                startpixel_roi[k] = m_roi_config_info[12].xstart;
+                startvert_roi[k] = m_roi_config_info[12].ystart;
+                endvert_roi[k] = m_roi_config_info[12].yend;
                 window_number[k] = 12;
                 k++;
             }
             if (m_cb_roi_enb_13.IsChecked == true)
             {
-                endpixel_roi[k] = (int)m_roi_config_info[13].xend;
-                startpixel_roi[k] = (int)m_roi_config_info[13].xstart;
-                startvert_roi[k] = (int)m_roi_config_info[13].ystart;
-                endvert_roi[k] = (int)m_roi_config_info[13].yend;
+                endpixel_roi[k] = m_roi_config_info[13].xend;
+                startpixel_roi[k] = m_roi_config_info[13].xstart;
+                startvert_roi[k] = m_roi_config_info[13].ystart;
+                endvert_roi[k] = m_roi_config_info[13].yend;
                 window_number[k] = 13;
                 k++;
             }
             if (m_cb_roi_enb_14.IsChecked == true)
             {
-                endpixel_roi[k] = (int)m_roi_config_info[14].xend;
-                startpixel_roi[k] = (int)m_roi_config_info[14].xstart;
-                startvert_roi[k] = (int)m_roi_config_info[14].ystart;
-                endvert_roi[k] = (int)m_roi_config_info[14].yend;
+                endpixel_roi[k] = m_roi_config_info[14].xend;
+                startpixel_roi[k] = m_roi_config_info[14].xstart;
+                startvert_roi[k] = m_roi_config_info[14].ystart;
+                endvert_roi[k] = m_roi_config_info[14].yend;
                 window_number[k] = 14;
                 k++;
             }
             if (m_cb_roi_enb_15.IsChecked == true)
             {
-                endpixel_roi[k] = (int)m_roi_config_info[15].xend;
-                startpixel_roi[k] = (int)m_roi_config_info[15].xstart;
-                startvert_roi[k] = (int)m_roi_config_info[15].ystart;
-                endvert_roi[k] = (int)m_roi_config_info[15].yend;
+                endpixel_roi[k] = m_roi_config_info[15].xend;
+                startpixel_roi[k] = m_roi_config_info[15].xstart;
+                startvert_roi[k] = m_roi_config_info[15].ystart;
+                endvert_roi[k] = m_roi_config_info[15].yend;
                 window_number[k] = 15;
                 k++;
             }
             if (m_cb_roi_enb_16.IsChecked == true)
             {
-                endpixel_roi[k] = (int)m_roi_config_info[16].xend;
-                startpixel_roi[k] = (int)m_roi_config_info[16].xstart;
-                startvert_roi[k] = (int)m_roi_config_info[16].ystart;
-                endvert_roi[k] = (int)m_roi_config_info[16].yend;
+                endpixel_roi[k] = m_roi_config_info[16].xend;
+                startpixel_roi[k] = m_roi_config_info[16].xstart;
+                startvert_roi[k] = m_roi_config_info[16].ystart;
+                endvert_roi[k] = m_roi_config_info[16].yend;
                 window_number[k] = 16;
                 k++;
             }
             if (m_cb_roi_enb_17.IsChecked == true)
             {
-                endpixel_roi[k] = (int)m_roi_config_info[17].xend;
-                startpixel_roi[k] = (int)m_roi_config_info[17].xstart;
-                startvert_roi[k] = (int)m_roi_config_info[17].ystart;
-                endvert_roi[k] = (int)m_roi_config_info[17].yend;
+                endpixel_roi[k] = m_roi_config_info[17].xend;
+                startpixel_roi[k] = m_roi_config_info[17].xstart;
+                startvert_roi[k] = m_roi_config_info[17].ystart;
+                endvert_roi[k] = m_roi_config_info[17].yend;
                 window_number[k] = 17;
                 k++;
             }
             if (m_cb_roi_enb_18.IsChecked == true)
             {
-                endpixel_roi[k] = (int)m_roi_config_info[18].xend;
-                startpixel_roi[k] = (int)m_roi_config_info[18].xstart;
-                startvert_roi[k] = (int)m_roi_config_info[18].ystart;
-                endvert_roi[k] = (int)m_roi_config_info[18].yend;
+                endpixel_roi[k] = m_roi_config_info[18].xend;
+                startpixel_roi[k] = m_roi_config_info[18].xstart;
+                startvert_roi[k] = m_roi_config_info[18].ystart;
+                endvert_roi[k] = m_roi_config_info[18].yend;
                 window_number[k] = 18;
                 k++;
             }
             if (m_cb_roi_enb_19.IsChecked == true)
             {
-                endpixel_roi[k] = (int)m_roi_config_info[19].xend;
-                startpixel_roi[k] = (int)m_roi_config_info[19].xstart;
-                startvert_roi[k] = (int)m_roi_config_info[19].ystart;
-                endvert_roi[k] = (int)m_roi_config_info[19].yend;
+                endpixel_roi[k] = m_roi_config_info[19].xend;
+                startpixel_roi[k] = m_roi_config_info[19].xstart;
+                startvert_roi[k] = m_roi_config_info[19].ystart;
+                endvert_roi[k] = m_roi_config_info[19].yend;
                 window_number[k] = 19;
                 k++;
             }
             if (m_cb_roi_enb_20.IsChecked == true)
             {
-                endpixel_roi[k] = (int)m_roi_config_info[20].xend;
-                startpixel_roi[k] = (int)m_roi_config_info[20].xstart;
-                startvert_roi[k] = (int)m_roi_config_info[20].ystart;
-                endvert_roi[k] = (int)m_roi_config_info[20].yend;
+                endpixel_roi[k] = m_roi_config_info[20].xend;
+                startpixel_roi[k] = m_roi_config_info[20].xstart;
+                startvert_roi[k] = m_roi_config_info[20].ystart;
+                endvert_roi[k] = m_roi_config_info[20].yend;
                 window_number[k] = 20;
                 k++;
             }
             if (m_cb_roi_enb_21.IsChecked == true)
             {
-                endpixel_roi[k] = (int)m_roi_config_info[21].xend;
-                startpixel_roi[k] = (int)m_roi_config_info[21].xstart;
-                startvert_roi[k] = (int)m_roi_config_info[21].ystart;
-                endvert_roi[k] = (int)m_roi_config_info[21].yend;
+                endpixel_roi[k] = m_roi_config_info[21].xend;
+                startpixel_roi[k] = m_roi_config_info[21].xstart;
+                startvert_roi[k] = m_roi_config_info[21].ystart;
+                endvert_roi[k] = m_roi_config_info[21].yend;
                 window_number[k] = 21;
                 k++;
             }
             if (m_cb_roi_enb_22.IsChecked == true)
             {
-                endpixel_roi[k] = (int)m_roi_config_info[22].xend;
-                startpixel_roi[k] = (int)m_roi_config_info[22].xstart;
-                startvert_roi[k] = (int)m_roi_config_info[22].ystart;
-                endvert_roi[k] = (int)m_roi_config_info[22].yend;
+                endpixel_roi[k] = m_roi_config_info[22].xend;
+                startpixel_roi[k] = m_roi_config_info[22].xstart;
+                startvert_roi[k] = m_roi_config_info[22].ystart;
+                endvert_roi[k] = m_roi_config_info[22].yend;
                 window_number[k] = 22;
                 k++;
             }
             if (m_cb_roi_enb_23.IsChecked == true)
             {
-                endpixel_roi[k] = (int)m_roi_config_info[23].xend;
-                startpixel_roi[k] = (int)m_roi_config_info[23].xstart;
-                startvert_roi[k] = (int)m_roi_config_info[23].ystart;
-                endvert_roi[k] = (int)m_roi_config_info[23].yend;
+                endpixel_roi[k] = m_roi_config_info[23].xend;
+                startpixel_roi[k] = m_roi_config_info[23].xstart;
+                startvert_roi[k] = m_roi_config_info[23].ystart;
+                endvert_roi[k] = m_roi_config_info[23].yend;
                 window_number[k] = 23;
                 k++;
             }
             if (m_cb_roi_enb_24.IsChecked == true)
             {
-                endpixel_roi[k] = (int)m_roi_config_info[24].xend;
-                startpixel_roi[k] = (int)m_roi_config_info[24].xstart;
-                startvert_roi[k] = (int)m_roi_config_info[24].ystart;
-                endvert_roi[k] = (int)m_roi_config_info[24].yend;
+                endpixel_roi[k] = m_roi_config_info[24].xend;
+                startpixel_roi[k] = m_roi_config_info[24].xstart;
+                startvert_roi[k] = m_roi_config_info[24].ystart;
+                endvert_roi[k] = m_roi_config_info[24].yend;
                 window_number[k] = 24;
                 k++;
             }
             if (m_cb_roi_enb_25.IsChecked == true)
             {
-                endpixel_roi[k] = (int)m_roi_config_info[25].xend;
-                startpixel_roi[k] = (int)m_roi_config_info[25].xstart;
-                startvert_roi[k] = (int)m_roi_config_info[25].ystart;
-                endvert_roi[k] = (int)m_roi_config_info[25].yend;
+                endpixel_roi[k] = m_roi_config_info[25].xend;
+                startpixel_roi[k] = m_roi_config_info[25].xstart;
+                startvert_roi[k] = m_roi_config_info[25].ystart;
+                endvert_roi[k] = m_roi_config_info[25].yend;
                 window_number[k] = 25;
                 k++;
             }
             if (m_cb_roi_enb_26.IsChecked == true)
             {
-                endpixel_roi[k] = (int)m_roi_config_info[26].xend;
-                startpixel_roi[k] = (int)m_roi_config_info[26].xstart;
-                startvert_roi[k] = (int)m_roi_config_info[26].ystart;
-                endvert_roi[k] = (int)m_roi_config_info[26].yend;
+                endpixel_roi[k] = m_roi_config_info[26].xend;
+                startpixel_roi[k] = m_roi_config_info[26].xstart;
+                startvert_roi[k] = m_roi_config_info[26].ystart;
+                endvert_roi[k] = m_roi_config_info[26].yend;
                 window_number[k] = 26;
                 k++;
             }
             if (m_cb_roi_enb_27.IsChecked == true)
             {
-                endpixel_roi[k] = (int)m_roi_config_info[27].xend;
-                startpixel_roi[k] = (int)m_roi_config_info[27].xstart;
-                startvert_roi[k] = (int)m_roi_config_info[27].ystart;
-                endvert_roi[k] = (int)m_roi_config_info[27].yend;
+                endpixel_roi[k] = m_roi_config_info[27].xend;
+                startpixel_roi[k] = m_roi_config_info[27].xstart;
+                startvert_roi[k] = m_roi_config_info[27].ystart;
+                endvert_roi[k] = m_roi_config_info[27].yend;
                 window_number[k] = 27;
                 k++;
             }
             if (m_cb_roi_enb_28.IsChecked == true)
             {
-                endpixel_roi[k] = (int)m_roi_config_info[28].xend;
-                startpixel_roi[k] = (int)m_roi_config_info[28].xstart;
-                startvert_roi[k] = (int)m_roi_config_info[28].ystart;
-                endvert_roi[k] = (int)m_roi_config_info[28].yend;
+                endpixel_roi[k] = m_roi_config_info[28].xend;
+                startpixel_roi[k] = m_roi_config_info[28].xstart;
+                startvert_roi[k] = m_roi_config_info[28].ystart;
+                endvert_roi[k] = m_roi_config_info[28].yend;
                 window_number[k] = 28;
                 k++;
             }
             if (m_cb_roi_enb_29.IsChecked == true)
             {
-                endpixel_roi[k] = (int)m_roi_config_info[29].xend;
-                startpixel_roi[k] = (int)m_roi_config_info[29].xstart;
-                startvert_roi[k] = (int)m_roi_config_info[29].ystart;
-                endvert_roi[k] = (int)m_roi_config_info[29].yend;
+                endpixel_roi[k] = m_roi_config_info[29].xend;
+                startpixel_roi[k] = m_roi_config_info[29].xstart;
+                startvert_roi[k] = m_roi_config_info[29].ystart;
+                endvert_roi[k] = m_roi_config_info[29].yend;
                 window_number[k] = 29;
                 k++;
             }
             if (m_cb_roi_enb_30.IsChecked == true)
             {
-                endpixel_roi[k] = (int)m_roi_config_info[30].xend;
-                startpixel_roi[k] = (int)m_roi_config_info[30].xstart;
-                startvert_roi[k] = (int)m_roi_config_info[30].ystart;
-                endvert_roi[k] = (int)m_roi_config_info[30].yend;
+                endpixel_roi[k] = m_roi_config_info[30].xend;
+                startpixel_roi[k] = m_roi_config_info[30].xstart;
+                startvert_roi[k] = m_roi_config_info[30].ystart;
+                endvert_roi[k] = m_roi_config_info[30].yend;
                 window_number[k] = 30;
                 k++;
             }
             if (m_cb_roi_enb_31.IsChecked == true)
             {
-                endpixel_roi[k] = (int)m_roi_config_info[31].xend;
-                startpixel_roi[k] = (int)m_roi_config_info[31].xstart;
-                startvert_roi[k] = (int)m_roi_config_info[31].ystart;
-                endvert_roi[k] = (int)m_roi_config_info[31].yend;
+                endpixel_roi[k] = m_roi_config_info[31].xend;
+                startpixel_roi[k] = m_roi_config_info[31].xstart;
+                startvert_roi[k] = m_roi_config_info[31].ystart;
+                endvert_roi[k] = m_roi_config_info[31].yend;
                 window_number[k] = 31;
                 k++;
             }
@@ -846,25 +845,24 @@ namespace PYTHONFrameRateCalculator
                 bigword = 0;
                 for (j = bitstart_h; j <= bitend_h; j++)
                 {
-                    bigword |= BigInteger.Pow((BigInteger)2, j);
+                    bigword |= BigInteger.Pow(2, j);
                 }
                 xroi = bigword;
                 if (i <= 15)
                 {
-                    final_window_l |= (UInt16)Math.Pow(2.0, (double)i);
+                    final_window_l |= (UInt16)Math.Pow(2.0, i);
                 }
                 if (i >= 16)
                 {
-                    final_window_h |= (UInt16)Math.Pow(2.0, (double)i-16);
+                    final_window_h |= (UInt16)Math.Pow(2.0, i - 16);
                 }
                 // ystart..yend are inclusive and are used as indexes into the array of
                 // sensor-height length, which the y_end check above keeps them within. biglines
                 // ORs the rows, so lines shared by several ROIs count once.
                 for (j = bitstart_l; j <= bitend_l; j++)
                 {
-                    biglines |= BigInteger.Pow((BigInteger)2, j);
-                    bigtemp = wordarr[j] | xroi;
-                    wordarr[j] = bigtemp;
+                    biglines |= BigInteger.Pow(2, j);
+                    wordarr[j] |= xroi;
                 }
             }
 

@@ -172,12 +172,10 @@ namespace PYTHONFrameRateCalculator
             // The stored record is updated only after the size check passes, so the drawing and
             // calculation below see a consistent region.
             m_roi_config_info[m_roi_being_configured].size_type = new_roi_size_type;
-            // The ushort casts are done only after the values have been checked as non-negative on
-            // this path.
-            m_roi_config_info[m_roi_being_configured].xstart = (ushort)xstart;
-            m_roi_config_info[m_roi_being_configured].xend = (ushort)xend;
-            m_roi_config_info[m_roi_being_configured].ystart = (ushort)ystart;
-            m_roi_config_info[m_roi_being_configured].yend = (ushort)yend;
+            m_roi_config_info[m_roi_being_configured].xstart = xstart;
+            m_roi_config_info[m_roi_being_configured].xend = xend;
+            m_roi_config_info[m_roi_being_configured].ystart = ystart;
+            m_roi_config_info[m_roi_being_configured].yend = yend;
 
             DrawRoisEnabled();
             Calculate();
@@ -200,13 +198,11 @@ namespace PYTHONFrameRateCalculator
             int kernel_size = Int32.Parse(m_tb_kernel_size.Text);
 
             val = m_tb_xstart_kernel.Text;
-            int temp;
             // Empty or partial text, such as while the user is clearing the box, is ignored
             // silently so that typing is not interrupted by errors.
-            if ((val == "") || (Int32.TryParse(val, out temp) == false))
+            if ((val == "") || (Int32.TryParse(val, out start) == false))
                 return;
 
-            start = Int32.Parse(val);
             // A negative start is rejected before the sensor's own kernel limit is checked.
             if (start < 0)
             {
@@ -240,7 +236,7 @@ namespace PYTHONFrameRateCalculator
             }
 
             // The last valid kernel index is one less than the sensor's kernel count.
-            int max_width = (int)m_sensor_info[(int)m_sensor_model].kernels - 1;
+            int max_width = m_sensor_info[(int)m_sensor_model].kernels - 1;
             if (start > max_width)
             {
                 m_tb_xstart_kernel.Background = Brushes.Red;
@@ -277,7 +273,7 @@ namespace PYTHONFrameRateCalculator
                 roi_width = ((xend) - start + 1) * kernel_size;
                 m_tb_xstart_pixel.Text = (start * kernel_size).ToString();
                 m_tb_roi_pixels.Text = roi_width.ToString();
-                m_roi_config_info[m_roi_being_configured].xstart = (ushort)start;
+                m_roi_config_info[m_roi_being_configured].xstart = start;
 
                 DrawRoisEnabled();
                 Calculate();
@@ -310,8 +306,8 @@ namespace PYTHONFrameRateCalculator
                 xend = start + roi_real_width - 1;
                 m_tb_xend_kernel.Text = (xend).ToString();
                 m_tb_xend_pixel.Text = (((xend + 1) * kernel_size) - 1).ToString();
-                m_roi_config_info[m_roi_being_configured].xstart = (ushort)start;
-                m_roi_config_info[m_roi_being_configured].xend = (ushort)xend;
+                m_roi_config_info[m_roi_being_configured].xstart = start;
+                m_roi_config_info[m_roi_being_configured].xend = xend;
 
                 DrawRoisEnabled();
                 Calculate();
@@ -336,11 +332,9 @@ namespace PYTHONFrameRateCalculator
 
             // validate kernel entry is a number
             val = m_tb_xend_kernel.Text;
-            int temp;
-            if ((val == "") || (Int32.TryParse(val, out temp) == false))
+            if ((val == "") || (Int32.TryParse(val, out end) == false))
                 return;
 
-            end = Int32.Parse(val);
             if (end < 0)
             {
                 m_tb_xend_kernel.Background = Brushes.Red;
@@ -370,7 +364,7 @@ namespace PYTHONFrameRateCalculator
                 m_tb_program_info.Text = "";
             }
 
-            int max_width = (int)m_sensor_info[(int)m_sensor_model].kernels - 1;
+            int max_width = m_sensor_info[(int)m_sensor_model].kernels - 1;
             if (end > max_width)
             {
                 m_tb_xend_kernel.Background = Brushes.Red;
@@ -406,7 +400,7 @@ namespace PYTHONFrameRateCalculator
                 roi_width = (end - xstart + 1) * kernel_size;
                 m_tb_xend_pixel.Text = (((end + 1) * kernel_size) - 1).ToString();
                 m_tb_roi_pixels.Text = roi_width.ToString();
-                m_roi_config_info[m_roi_being_configured].xend = (ushort)end;
+                m_roi_config_info[m_roi_being_configured].xend = end;
 
                 DrawRoisEnabled();
                 Calculate();
@@ -436,8 +430,8 @@ namespace PYTHONFrameRateCalculator
                 xstart = end - roi_real_width + 1;
                 m_tb_xstart_kernel.Text = xstart.ToString();
                 m_tb_xstart_pixel.Text = (xstart * kernel_size).ToString();
-                m_roi_config_info[m_roi_being_configured].xstart = (ushort)xstart;
-                m_roi_config_info[m_roi_being_configured].xend = (ushort)end;
+                m_roi_config_info[m_roi_being_configured].xstart = xstart;
+                m_roi_config_info[m_roi_being_configured].xend = end;
 
                 DrawRoisEnabled();
                 Calculate();
@@ -460,11 +454,9 @@ namespace PYTHONFrameRateCalculator
             var bc = new BrushConverter();
 
             val = m_tb_ystart.Text;
-            int temp;
-            if ((val == "") || (Int32.TryParse(val, out temp) == false))
+            if ((val == "") || (Int32.TryParse(val, out ystart) == false))
                 return;
 
-            ystart = Int32.Parse(val);
             if (ystart < 0)
             {
                 m_tb_ystart.Background = Brushes.Red;
@@ -508,7 +500,7 @@ namespace PYTHONFrameRateCalculator
             {
                 y_real_height = yend - ystart + 1;
                 m_tb_roi_lines.Text = y_real_height.ToString();
-                m_roi_config_info[m_roi_being_configured].ystart = (ushort)ystart;
+                m_roi_config_info[m_roi_being_configured].ystart = ystart;
 
                 DrawRoisEnabled();
                 Calculate();
@@ -533,8 +525,8 @@ namespace PYTHONFrameRateCalculator
                     m_tb_program_info.Text = "";
                 }
                 m_tb_yend.Text = yend.ToString();
-                m_roi_config_info[m_roi_being_configured].ystart = (ushort)ystart;
-                m_roi_config_info[m_roi_being_configured].yend = (ushort)yend;
+                m_roi_config_info[m_roi_being_configured].ystart = ystart;
+                m_roi_config_info[m_roi_being_configured].yend = yend;
 
                 DrawRoisEnabled();
                 Calculate();
@@ -557,11 +549,9 @@ namespace PYTHONFrameRateCalculator
             var bc = new BrushConverter();
 
             val = m_tb_yend.Text;
-            int temp;
-            if ((val == "") || (Int32.TryParse(val, out temp) == false))
+            if ((val == "") || (Int32.TryParse(val, out yend) == false))
                 return;
 
-            yend = Int32.Parse(val);
             if (yend < 0)
             {
                 m_tb_yend.Background = Brushes.Red;
@@ -603,7 +593,7 @@ namespace PYTHONFrameRateCalculator
             {
                 y_real_height = yend - y_start + 1;
                 m_tb_roi_lines.Text = y_real_height.ToString();
-                m_roi_config_info[m_roi_being_configured].yend = (ushort)yend;
+                m_roi_config_info[m_roi_being_configured].yend = yend;
 
                 DrawRoisEnabled();
                 Calculate();
@@ -628,8 +618,8 @@ namespace PYTHONFrameRateCalculator
                     m_tb_program_info.Text = "";
                 }
                 m_tb_ystart.Text = y_start.ToString();
-                m_roi_config_info[m_roi_being_configured].ystart = (ushort)y_start;
-                m_roi_config_info[m_roi_being_configured].yend = (ushort)yend;
+                m_roi_config_info[m_roi_being_configured].ystart = y_start;
+                m_roi_config_info[m_roi_being_configured].yend = yend;
 
                 DrawRoisEnabled();
                 Calculate();
@@ -647,8 +637,8 @@ namespace PYTHONFrameRateCalculator
             val++;
             // Steps are clamped to the sensor's last kernel index, so repeated clicks stop at the
             // edge instead of producing an error.
-            if (val > ((int)m_sensor_info[(int)m_sensor_model].kernels - 1))
-                val = ((int)m_sensor_info[(int)m_sensor_model].kernels - 1);
+            if (val > m_sensor_info[(int)m_sensor_model].kernels - 1)
+                val = m_sensor_info[(int)m_sensor_model].kernels - 1;
             m_tb_xstart_kernel.Text = val.ToString();
         }
 
@@ -667,8 +657,8 @@ namespace PYTHONFrameRateCalculator
             int val;
             if (Int32.TryParse(m_tb_xend_kernel.Text, out val) == false) return;
             val++;
-            if (val > ((int)m_sensor_info[(int)m_sensor_model].kernels - 1))
-                val = ((int)m_sensor_info[(int)m_sensor_model].kernels - 1);
+            if (val > m_sensor_info[(int)m_sensor_model].kernels - 1)
+                val = m_sensor_info[(int)m_sensor_model].kernels - 1;
             m_tb_xend_kernel.Text = val.ToString();
         }
 
@@ -687,8 +677,8 @@ namespace PYTHONFrameRateCalculator
             if (Int32.TryParse(m_tb_ystart.Text, out val) == false) return;
             val++;
             // Line steps are clamped to one less than the sensor height from the sensor table.
-            if (val > ((int)m_sensor_info[(int)m_sensor_model].height - 1))
-                val = ((int)m_sensor_info[(int)m_sensor_model].height - 1);
+            if (val > m_sensor_info[(int)m_sensor_model].height - 1)
+                val = m_sensor_info[(int)m_sensor_model].height - 1;
             m_tb_ystart.Text = val.ToString();
         }
 
@@ -706,8 +696,8 @@ namespace PYTHONFrameRateCalculator
             int val;
             if (Int32.TryParse(m_tb_yend.Text, out val) == false) return;
             val++;
-            if (val > ((int)m_sensor_info[(int)m_sensor_model].height - 1))
-                val = ((int)m_sensor_info[(int)m_sensor_model].height - 1);
+            if (val > m_sensor_info[(int)m_sensor_model].height - 1)
+                val = m_sensor_info[(int)m_sensor_model].height - 1;
             m_tb_yend.Text = val.ToString();
         }
 
