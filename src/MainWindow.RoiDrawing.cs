@@ -1,8 +1,6 @@
-using System.IO.Ports;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
-using System.DirectoryServices;
 using System.Numerics;
 using System.Linq;
 

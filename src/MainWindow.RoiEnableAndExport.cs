@@ -1,7 +1,5 @@
 using System;
-using System.Net.Sockets;
 using System.Windows;
-using System.Windows.Media.Animation; 
 using System.Collections.Generic;
 using System.IO;
 using Microsoft.Win32;
