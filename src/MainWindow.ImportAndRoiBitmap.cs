@@ -18,7 +18,7 @@ namespace PYTHONFrameRateCalculator
             int pos;
             int lineno = 1;
             bool done = false;
-            String insert;
+            String line;
             int? xsm_delay = null;
             String unrecognized = "";
 
@@ -70,20 +70,20 @@ namespace PYTHONFrameRateCalculator
             // plain ROI branch has to stay last.
             while (!done)
             {
-                insert = reader.ReadLine();
-                if (insert == null)                                     // End of file
+                line = reader.ReadLine();
+                if (line == null)                                     // End of file
                 {
                     done = true;
                     break;
                 }
-                else if (insert.Contains("SENSOR"))
+                else if (line.Contains("SENSOR"))
                 {
                     // Each Remove count is the keyword length plus one separator. "SENSOR" is 6
                     // characters, so the count is 7. The keyword must therefore start the line and
                     // be followed by exactly one character.
-                    insert = insert.Remove(0, 7);
+                    line = line.Remove(0, 7);
                     // An unrecognized model name leaves m_sensor_model unchanged.
-                    switch (insert)
+                    switch (line)
                     {
                         case "PYTHON_300":
                             m_sensor_model = PythonSensorType.SENSOR_PYTHON_0300;
@@ -117,17 +117,17 @@ namespace PYTHONFrameRateCalculator
                             break;
                     }
                 }
-                else if (insert.Contains("MASTER_CLK"))
+                else if (line.Contains("MASTER_CLK"))
                 {
-                    insert = insert.Remove(0, 11);
-                    m_master_clk_freq_mhz = Double.Parse(insert);
+                    line = line.Remove(0, 11);
+                    m_master_clk_freq_mhz = Double.Parse(line);
                 }
-                else if (insert.Contains("USE_EVAL_CLK"))
+                else if (line.Contains("USE_EVAL_CLK"))
                 {
-                    insert = insert.Remove(0, 13);
+                    line = line.Remove(0, 13);
 
                     // Any value other than "0" enables the evaluation kit clock.
-                    if (insert == "0")
+                    if (line == "0")
                     {
                         m_use_eval_kit_clk = false;
                     }
@@ -138,42 +138,42 @@ namespace PYTHONFrameRateCalculator
 
                     m_cb_use_eval_kit_clk.IsChecked = m_use_eval_kit_clk;
                 }
-                else if (insert.Contains("MULT_TIMER"))
+                else if (line.Contains("MULT_TIMER"))
                 {
-                    insert = insert.Remove(0, 11);
-                    m_mult_timer_setting = Int32.Parse(insert);
+                    line = line.Remove(0, 11);
+                    m_mult_timer_setting = Int32.Parse(line);
                 }
-                else if (insert.Contains("MUX_MODE"))
+                else if (line.Contains("MUX_MODE"))
                 {
                     // Read before SetUpMuxGUI below, which checks the matching button.
-                    insert = insert.Remove(0, 9);
-                    m_mux_mode = Int32.Parse(insert);
+                    line = line.Remove(0, 9);
+                    m_mux_mode = Int32.Parse(line);
                 }
-                else if (insert.Contains("ROIS_ENABLED_BITFIELD"))
+                else if (line.Contains("ROIS_ENABLED_BITFIELD"))
                 {
                     int index;
                     // The value is the hex text after the first 'x', as in 0x0005. Without an 'x',
                     // IndexOf gives -1, so index is 0 and the whole remainder is parsed. If
                     // TryParse fails, m_rois_enabled becomes 0.
-                    index = insert.IndexOf('x') + 1;
-                    insert = insert.Remove(0, index);
-                    uint.TryParse(insert, System.Globalization.NumberStyles.HexNumber, null, out m_rois_enabled);
+                    index = line.IndexOf('x') + 1;
+                    line = line.Remove(0, index);
+                    uint.TryParse(line, System.Globalization.NumberStyles.HexNumber, null, out m_rois_enabled);
                 }
-                else if (insert.Contains("BLACK_LINES"))
+                else if (line.Contains("BLACK_LINES"))
                 {
-                    insert = insert.Remove(0, 12);
-                    m_black_lines = Int32.Parse(insert);
+                    line = line.Remove(0, 12);
+                    m_black_lines = Int32.Parse(line);
                 }
-                else if (insert.Contains("XSM_DELAY"))
+                else if (line.Contains("XSM_DELAY"))
                 {
-                    insert = insert.Remove(0, 10);
-                    xsm_delay = Int32.Parse(insert);
+                    line = line.Remove(0, 10);
+                    xsm_delay = Int32.Parse(line);
                 }
-                else if (insert.Contains("ROT_MODE"))
+                else if (line.Contains("ROT_MODE"))
                 {
-                    insert = insert.Remove(0, 9);
+                    line = line.Remove(0, 9);
                     // Any text other than "NROT" selects ZROT.
-                    if (insert == "NROT")
+                    if (line == "NROT")
                     {
                         m_rot_mode = RotMode.NROT;
                     }
@@ -182,18 +182,18 @@ namespace PYTHONFrameRateCalculator
                         m_rot_mode = RotMode.ZROT;
                     }
                 }
-                else if (insert.Contains("FR_LENGTH"))
+                else if (line.Contains("FR_LENGTH"))
                 {
-                    insert = insert.Remove(0, 10);
-                    m_fr_length_setting = Int32.Parse(insert);
+                    line = line.Remove(0, 10);
+                    m_fr_length_setting = Int32.Parse(line);
                 }
-                else if (insert.Contains("ROI"))
+                else if (line.Contains("ROI"))
                 {
                     // The expected format is "ROI <index> <xstart> <xend> <ystart> <yend>",
                     // separated by single spaces. The index selects the slot in m_roi_config_info,
                     // and the loaded ROI is marked as custom size.
-                    insert = insert.Remove(0, 4);
-                    String[] words = insert.Split(' ');
+                    line = line.Remove(0, 4);
+                    String[] words = line.Split(' ');
                     int ri = Int32.Parse(words[0]);
                     UInt16 xs = UInt16.Parse(words[1]);
                     UInt16 xe = UInt16.Parse(words[2]);
@@ -210,7 +210,7 @@ namespace PYTHONFrameRateCalculator
                     // Unknown lines are reported with their line number after the import, and
                     // skipped while reading continues.
                     System.Console.Beep(500, 200);
-                    unrecognized += String.Format("Unrecognized symbol ({0})on line {1}", insert, lineno);
+                    unrecognized += String.Format("Unrecognized symbol ({0})on line {1}", line, lineno);
                 }
                 lineno++;
             }
@@ -398,7 +398,7 @@ namespace PYTHONFrameRateCalculator
             MessageBox.Show(msg);
         }
 
-        private void OnHelp(Object send, RoutedEventArgs e)
+        private void OnHelp(Object sender, RoutedEventArgs e)
         {
             ProcessStartInfo psi = new ProcessStartInfo();
             String path = Assembly.GetEntryAssembly().Location;

@@ -48,9 +48,9 @@ namespace PYTHONFrameRateCalculator
                 msgstr += "Different kernel sizes will effect ROI definitions.";
                 msgstr += "Image type will be set to CUSTOM";
                 MessageBox.Show(msgstr, "Changing PYTHON sensor families");
-                // Index 13 is the CUSTOM entry in the common sizes list. Reordering that list
-                // breaks this forced selection.
-                m_lb_common_sizes.SelectedIndex = 13; // CUSTOM
+                // The common sizes list follows the ImageSizeType order, so this selects CUSTOM.
+                // Reordering that list breaks this forced selection.
+                m_lb_common_sizes.SelectedIndex = (int)ImageSizeType.SIZE_CUSTOM;
             }
             else
             {
